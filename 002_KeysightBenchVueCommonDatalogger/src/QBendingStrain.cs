@@ -1,0 +1,31 @@
+using Keysight.BenchVue.Common.GenericProxy.XMLProxy;
+using Keysight.BenchVue.Common.TypeSystem.DAQ;
+using Keysight.BenchVue.Common.GenericProxy.PropertyTool;
+using Keysight.BenchVue.Common.DAQProxy.ModelConfiguration;
+using Keysight.BenchVue.Common.DAQProxy;
+
+
+namespace Keysight.BenchVue.Common.DataloggerProxy
+{
+    /// <summary>
+    /// Bending strain measurement on the "FBENSTR" block; all bridge settings come from
+    /// BridgeStrain.
+    /// </summary>
+    internal class QBendingStrain : BridgeStrain, IQBendingStrainMeasurement
+    {
+        /// <summary>
+        /// The channel is stored after the base constructor runs, so anything the base does during
+        /// construction cannot read the channel number through _owner yet.
+        /// </summary>
+        public QBendingStrain(IScanChannelSettings oChannel, Device IoObject, SettingBlock parentBlock)
+            : base(IoObject, parentBlock, "FBENSTR")
+        {
+            _owner = oChannel;
+        }
+
+        public override enumMeasurementType MeasurementType
+        {
+            get { return enumMeasurementType.Q_BENDING_STRAIN; }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Keysight.BenchVue.Common.GenericProxy.XMLProxy;
+using Keysight.BenchVue.Common.TypeSystem.DAQ;
+using Keysight.BenchVue.Common.GenericProxy.PropertyTool;
+using Keysight.BenchVue.Common.DAQProxy.ModelConfiguration;
+using Keysight.BenchVue.Common.DAQProxy;
+
+namespace Keysight.BenchVue.Common.DataloggerProxy
+{
+    internal class Temp2WRTD : TempRTD, ITemp2WRTDMeasurement
+    {
+        /// <summary>
+        /// Two-wire RTD on the "TEMP2WRTD" block; _owner must be set here because TempRTD leaves it
+        /// unset.
+        /// </summary>
+        public Temp2WRTD(IScanChannelSettings oChannel, Device IoObject, SettingBlock parentBlock)
+            : base(IoObject, parentBlock, "TEMP2WRTD")
+        {
+            _owner = oChannel;
+        }
+
+        public override enumMeasurementType MeasurementType
+        {
+            get { return enumMeasurementType.TEMP_2WRTD; }
+        }
+
+   }
+
+}
