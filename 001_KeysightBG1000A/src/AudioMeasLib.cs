@@ -335,7 +335,7 @@ namespace Keysight.BG1000A
         public static string GetErrorMessage(UInt16 errorCode)
         {
             // The text for this code comes from License rather than from a Description attribute.
-            if (errorCode == (ushort)ErrorCode.AMS_STATUS_UNHANDLED_EXCEPTION)
+            if (errorCode == (ushort)ErrorCode.UnhandledLicenseError)
             {
                 return License.GetUnhandledErrorMessage();
             }
@@ -410,7 +410,7 @@ namespace Keysight.BG1000A
 
             // This stays the result when T is neither float nor double, because neither branch
             // below runs.
-            status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -496,7 +496,7 @@ namespace Keysight.BG1000A
 
             // This stays the result when T is neither float nor double, because neither branch
             // below runs.
-            status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -621,7 +621,7 @@ namespace Keysight.BG1000A
 
             // Checked after the shared input checks, so a bad size or array is reported first. A
             // count of exactly 20 is accepted.
-            if (harmonicsCount > MAX_HARMONICS_SUPPORTED) { return (ushort)ErrorCode.AMS_STATUS_MAX_ALLOWED_HARMONICS; }
+            if (harmonicsCount > MAX_HARMONICS_SUPPORTED) { return (ushort)ErrorCode.HarmonicCountExceedMax; }
 
             //create Amstruc
             AudioMeasLib.Amstruc new_settingInfo = new AudioMeasLib.Amstruc();
@@ -747,7 +747,7 @@ namespace Keysight.BG1000A
             thdnRatio = new T[measCount];
             thdnLevel = new T[measCount];
 
-            status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -825,7 +825,7 @@ namespace Keysight.BG1000A
             var status = VerifyInputParameters(sampleRate, sampleSize, measCount, inputData);
             if (status != 0) { return status; }
 
-            status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -942,7 +942,7 @@ namespace Keysight.BG1000A
 
             if (harmonicComponents != null)
             {
-                status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+                status = (ushort)ErrorCode.OutOfMemory;
 
                 if (inputData is float[])
                 {
@@ -1028,7 +1028,7 @@ namespace Keysight.BG1000A
             {
                 thdRatio = new T[0];
                 thdLevel = new T[0];
-                return (ushort)ErrorCode.AMS_STATUS_HARMONICS_EMPTY;
+                return (ushort)ErrorCode.HarmonicComponentsArrayIsNull;
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace Keysight.BG1000A
                 UInt16 BarChartCount = 1;
                 float[] BarChartBuff;
 
-                status = (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+                status = (ushort)ErrorCode.NoError;
 
                 float[] loopRecord = new float[sampleSize];
                 List<float> result = new List<float>();
@@ -1077,7 +1077,7 @@ namespace Keysight.BG1000A
             }
 
             measurements = new float[0];
-            return (ushort)ErrorCode.AMS_STATUS_HARMONICS_EMPTY;
+            return (ushort)ErrorCode.HarmonicComponentsArrayIsNull;
         }
 
         /// <summary>
@@ -1101,7 +1101,7 @@ namespace Keysight.BG1000A
                 UInt16 BarChartCount = 1;
                 float[] BarChartBuff;
 
-                status = (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+                status = (ushort)ErrorCode.NoError;
 
                 float[] loopRecord = new float[sampleSize];
                 List<float> result = new List<float>();
@@ -1126,7 +1126,7 @@ namespace Keysight.BG1000A
             }
 
             measurements = new float[0];
-            return (ushort)ErrorCode.AMS_STATUS_HARMONICS_EMPTY;
+            return (ushort)ErrorCode.HarmonicComponentsArrayIsNull;
         }
 
         /// <summary>
@@ -1170,7 +1170,7 @@ namespace Keysight.BG1000A
             }
 
             harmonicValues = new float[0];
-            return (ushort)ErrorCode.AMS_STATUS_HARMONICS_EMPTY;
+            return (ushort)ErrorCode.HarmonicComponentsArrayIsNull;
         }
 
         /// <summary>
@@ -1201,7 +1201,7 @@ namespace Keysight.BG1000A
             float[] loopMeasChRecord = new float[sampleSize];
             List<float> result = new List<float>();
 
-            status = (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+            status = (ushort)ErrorCode.NoError;
 
             for (uint loop = 0; loop < measCount; loop++)
             {
@@ -1249,7 +1249,7 @@ namespace Keysight.BG1000A
             float[] loopMeasChRecord = new float[sampleSize];
             List<float> result = new List<float>();
 
-            status = (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+            status = (ushort)ErrorCode.NoError;
 
             for (uint loop = 0; loop < measCount; loop++)
             {
@@ -1321,14 +1321,14 @@ namespace Keysight.BG1000A
             // Additional Input Verification
 
             // Higher frequency Min 2000 Hz ,Max 60000 Hz
-            if (higherFrequency > MaxHigherFreq) { return (ushort)ErrorCode.AMS_ERROR_HIGHER_FREQUENCY_MAX; }
+            if (higherFrequency > MaxHigherFreq) { return (ushort)ErrorCode.HigherFrequencyExceedMax; }
 
-            if (higherFrequency < MinHigherFreq) { return (ushort)ErrorCode.AMS_ERROR_HIGHER_FREQUENCY_MIN; }
+            if (higherFrequency < MinHigherFreq) { return (ushort)ErrorCode.HigherFrequencyBelowMin; }
 
             // Lower frequency Min 40 Hz ,Max 500 Hz
-            if (lowerFrequency > MaxLowerFreq) { return (ushort)ErrorCode.AMS_ERROR_LOWER_FREQUENCY_MAX; }
+            if (lowerFrequency > MaxLowerFreq) { return (ushort)ErrorCode.LowerFrequencyExceedMax; }
 
-            if (lowerFrequency < MinLowerFreq) { return (ushort)ErrorCode.AMS_ERROR_LOWER_FREQUENCY_MIN; }
+            if (lowerFrequency < MinLowerFreq) { return (ushort)ErrorCode.LowerFrequencyBelowMin; }
 
             // Both frequency limits are inclusive and are checked only after the shared input
             // checks. Example: 60000 Hz and 40 Hz pass, while 60001 Hz fails.
@@ -1369,11 +1369,11 @@ namespace Keysight.BG1000A
             filterDelay = 0;
 
             // When every filter is NONE, the delay is 0 and the native library is not called.
-            if (lowPassFilter == LPF.NONE &&
-                highPassFilter == HPF.NONE &&
-                weightFilter == Weighting.NONE &&
-                deEmphasisFilter == DeEmphasis.NONE)
-                return (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+            if (lowPassFilter == LPF.None &&
+                highPassFilter == HPF.None &&
+                weightFilter == Weighting.None &&
+                deEmphasisFilter == DeEmphasis.None)
+                return (ushort)ErrorCode.NoError;
 
             UInt32 delay = 0;
 
@@ -1419,15 +1419,15 @@ namespace Keysight.BG1000A
 
             if (dataWithFilterDelay != null)
             {
-                if (lowPassFilter == LPF.NONE &&
-                    highPassFilter == HPF.NONE &&
-                    weightFilter == Weighting.NONE &&
-                    deEmphasisFilter == DeEmphasis.NONE)
+                if (lowPassFilter == LPF.None &&
+                    highPassFilter == HPF.None &&
+                    weightFilter == Weighting.None &&
+                    deEmphasisFilter == DeEmphasis.None)
                 {
                     // With no filter set, the first totalSamplesWithoutFilterDelay samples are
                     // returned unchanged and no delay is trimmed.
                     Array.Copy(dataWithFilterDelay, filteredData, totalSamplesWithoutFilterDelay);
-                    return (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+                    return (ushort)ErrorCode.NoError;
                 }
 
                 // The enum is turned into its numeric rate through EnumValue. Only the filtering
@@ -1440,7 +1440,7 @@ namespace Keysight.BG1000A
                 // samples.
                 if (dataWithFilterDelay.Length <= totalSamplesWithoutFilterDelay)
                 {
-                    return (ushort)ErrorCode.AMS_STATUS_DATA_ARRAY_LENGTH;
+                    return (ushort)ErrorCode.DataNotIncludeFilterDelay;
                 }
 
                 AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
@@ -1478,7 +1478,7 @@ namespace Keysight.BG1000A
                 return status;
             }
 
-            return (ushort)ErrorCode.AMS_STATUS_NOT_NULL_EXPECTED;
+            return (ushort)ErrorCode.InputDataArrayIsNull;
         }
 
         /// <summary>
@@ -1509,7 +1509,7 @@ namespace Keysight.BG1000A
                 return 0;
             }
             outputData = new float[0];
-            return (ushort)ErrorCode.AMS_STATUS_NOT_NULL_EXPECTED;
+            return (ushort)ErrorCode.InputDataArrayIsNull;
         }
 
         /// <summary>
@@ -1525,7 +1525,7 @@ namespace Keysight.BG1000A
             var status = VerifyInputParameters(sampleSize, inputData);
             if (status != 0) { return status; }
 
-            status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1609,7 +1609,7 @@ namespace Keysight.BG1000A
                 return status;
             }
 
-            status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            status = (ushort)ErrorCode.OutOfMemory;
 
             // The branch is chosen by the type of inputData, but the data sent is windowedData
             // converted to float.
@@ -1696,7 +1696,7 @@ namespace Keysight.BG1000A
             // double.
             vpp = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1729,7 +1729,7 @@ namespace Keysight.BG1000A
         {
             posWidth = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1758,7 +1758,7 @@ namespace Keysight.BG1000A
         {
             negWidth = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1789,7 +1789,7 @@ namespace Keysight.BG1000A
         {
             riseOvershoot = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1819,7 +1819,7 @@ namespace Keysight.BG1000A
         {
             fallOvershoot = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1850,7 +1850,7 @@ namespace Keysight.BG1000A
         {
             period = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1879,7 +1879,7 @@ namespace Keysight.BG1000A
         {
             freqScope = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1910,7 +1910,7 @@ namespace Keysight.BG1000A
         {
             dutyCycle = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1939,7 +1939,7 @@ namespace Keysight.BG1000A
         {
             fallTime = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -1970,7 +1970,7 @@ namespace Keysight.BG1000A
         {
             riseTime = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -2041,7 +2041,7 @@ namespace Keysight.BG1000A
             ThdnLevel = (T)Convert.ChangeType(0, typeof(T));
             Sinad = (T)Convert.ChangeType(0, typeof(T));
 
-            var status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            var status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -2124,7 +2124,7 @@ namespace Keysight.BG1000A
             // native call fails.
             BarChartBuff = new T[HarmonicsCount];
 
-            UInt16 status = (ushort)ErrorCode.AMS_STATUS_OUT_OF_MEMORY;
+            UInt16 status = (ushort)ErrorCode.OutOfMemory;
 
             if (inputData is float[])
             {
@@ -2324,22 +2324,22 @@ namespace Keysight.BG1000A
             UInt32 sampleRate = Convert.ToUInt32(_sampleRate);
 
             // poor input verification
-            if (sampleRate <= 0) { return (ushort)ErrorCode.AMS_STATUS_INVALID_SAMPLING_RATE; } // Invalid SamplingRate!
+            if (sampleRate <= 0) { return (ushort)ErrorCode.SampleRateNotValid; } // Invalid SamplingRate!
 
             // The checks run in a fixed order, and the first failure decides the code: rate,
             // count, minimum size, maximum size, power of two, null array, then length. A null
             // array with a bad size therefore reports the size error.
-            if (measCount < MinMeasCount) { return (ushort)ErrorCode.AMS_STATUS_INVALID_MEASURE_COUNT; } // Invalid measurement count!
+            if (measCount < MinMeasCount) { return (ushort)ErrorCode.MeasCountLessThanMin; } // Invalid measurement count!
 
-            if (sampleSize < MinSampleSize) { return (ushort)ErrorCode.AMS_STATUS_INVALID_MIN_SAMPLE_SIZE; } // Sample size is smaller than minimum limit!
+            if (sampleSize < MinSampleSize) { return (ushort)ErrorCode.SampleSizeLessThanMin; } // Sample size is smaller than minimum limit!
 
-            if (sampleSize > MaxSampleSize) { return (ushort)ErrorCode.AMS_STATUS_INVALID_MAX_SAMPLE_SIZE; } // Sample size is larger than maximum limit!
+            if (sampleSize > MaxSampleSize) { return (ushort)ErrorCode.SampleSizeExceedMax; } // Sample size is larger than maximum limit!
 
             // Sample size should be power of 2
-            if (!IsPowerOfTwo(sampleSize)) { return (ushort)ErrorCode.AMS_STATUS_INVALID_SAMPLE_SIZE; } // Sample size is not power of 2!.
+            if (!IsPowerOfTwo(sampleSize)) { return (ushort)ErrorCode.SampleSizeNotPowerOfTwo; } // Sample size is not power of 2!.
 
             // input array cannot be null
-            if (inputData == null) return (ushort)ErrorCode.AMS_STATUS_NOT_NULL_EXPECTED;
+            if (inputData == null) return (ushort)ErrorCode.InputDataArrayIsNull;
 
 
             // total number of records in input array 
@@ -2350,12 +2350,12 @@ namespace Keysight.BG1000A
             // 3072 values.
             if (inputData.Length < totalRecordInInput) //(Sample size * Meas count)
             {
-                return (ushort)ErrorCode.AMS_STATUS_ARRAY_LENGTH_CHECK;
+                return (ushort)ErrorCode.InsufficientInputDataLength;
             }
 
             //Verification ended.
             //Please goto next function!
-            return (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+            return (ushort)ErrorCode.NoError;
         }
         /// <summary>
         /// This is an utility function which performs basic verification of parameters in the AMS 
@@ -2364,18 +2364,18 @@ namespace Keysight.BG1000A
         private static UInt16 VerifyInputParameters<T>(UInt32 sampleSize, T[] inputData)
         {
             // input array cannot be null
-            if (inputData == null) return (ushort)ErrorCode.AMS_STATUS_NOT_NULL_EXPECTED;
+            if (inputData == null) return (ushort)ErrorCode.InputDataArrayIsNull;
 
-            if (sampleSize < MinSampleSize) { return (ushort)ErrorCode.AMS_STATUS_INVALID_MIN_SAMPLE_SIZE; } // Sample size is smaller than minimum limit!
+            if (sampleSize < MinSampleSize) { return (ushort)ErrorCode.SampleSizeLessThanMin; } // Sample size is smaller than minimum limit!
 
-            if (sampleSize > MaxSampleSize) { return (ushort)ErrorCode.AMS_STATUS_INVALID_MAX_SAMPLE_SIZE; } // Sample size is larger than maximum limit!
+            if (sampleSize > MaxSampleSize) { return (ushort)ErrorCode.SampleSizeExceedMax; } // Sample size is larger than maximum limit!
 
             // Sample size should be power of 2
-            if (!IsPowerOfTwo(sampleSize)) { return (ushort)ErrorCode.AMS_STATUS_INVALID_SAMPLE_SIZE; } // Sample size is not power of 2!.
+            if (!IsPowerOfTwo(sampleSize)) { return (ushort)ErrorCode.SampleSizeNotPowerOfTwo; } // Sample size is not power of 2!.
 
             // Input verification ended.
             //Please goto next function!
-            return (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+            return (ushort)ErrorCode.NoError;
         }
         /// <summary>
         /// This is an utility function which performs basic verification of parameters that accepts
@@ -2388,25 +2388,25 @@ namespace Keysight.BG1000A
             UInt32 sampleRate = Convert.ToUInt32(_sampleRate);
 
             // input array cannot be null
-            if (inputData == null) return (ushort)ErrorCode.AMS_STATUS_NOT_NULL_EXPECTED;
+            if (inputData == null) return (ushort)ErrorCode.InputDataArrayIsNull;
 
             // poor input verification
-            if (sampleRate <= 0) { return (ushort)ErrorCode.AMS_STATUS_INVALID_SAMPLING_RATE; } // Invalid SamplingRate!
+            if (sampleRate <= 0) { return (ushort)ErrorCode.SampleRateNotValid; } // Invalid SamplingRate!
 
-            if (sampleSize < MinSampleSize) { return (ushort)ErrorCode.AMS_STATUS_INVALID_MIN_SAMPLE_SIZE; } // Sample size is smaller than minimum limit!
+            if (sampleSize < MinSampleSize) { return (ushort)ErrorCode.SampleSizeLessThanMin; } // Sample size is smaller than minimum limit!
 
-            if (sampleSize > MaxSampleSize) { return (ushort)ErrorCode.AMS_STATUS_INVALID_MAX_SAMPLE_SIZE; } // Sample size is larger than maximum limit!
+            if (sampleSize > MaxSampleSize) { return (ushort)ErrorCode.SampleSizeExceedMax; } // Sample size is larger than maximum limit!
 
             // Sample size should be power of 2
-            if (!IsPowerOfTwo(sampleSize)) { return (ushort)ErrorCode.AMS_STATUS_INVALID_SAMPLE_SIZE; } // Sample size is not power of 2!.
+            if (!IsPowerOfTwo(sampleSize)) { return (ushort)ErrorCode.SampleSizeNotPowerOfTwo; } // Sample size is not power of 2!.
 
             // Only a single record is required here, so samples beyond sampleSize are allowed and
             // ignored.
-            if (inputData.Length < sampleSize) { return (ushort)ErrorCode.AMS_STATUS_ARRAY_LENGTH_CHECK; }
+            if (inputData.Length < sampleSize) { return (ushort)ErrorCode.InsufficientInputDataLength; }
 
             // Input verification ended.
             //Please goto next function!
-            return (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+            return (ushort)ErrorCode.NoError;
         }
 
         // VerifyHarmonicComponents
@@ -2422,23 +2422,23 @@ namespace Keysight.BG1000A
                       harmonicComponents.Any(item => item > MAX_HARMONICS_SUPPORTED))
                 {
                     // Valid Range is 2 - 20  order
-                    return (ushort)ErrorCode.AMS_STATUS_HARMONICS_INVALID;
+                    return (ushort)ErrorCode.InvalidHarmonicInput;
                 }
                 else if ((ushort)harmonicComponents.Length > ((ushort)MAX_HARMONICS_SUPPORTED - 1))
                 {
                     //Minimum harmoincs to allow noise measurement 
-                    return (ushort)215;
+                    return (ushort)ErrorCode.HarmonicComponentsArrayExceedMax;
                 }
                 else
                 {
-                    return (ushort)ErrorCode.AMS_STATUS_SUCCESS;
+                    return (ushort)ErrorCode.NoError;
                 }
             }
 
             // A null list is refused with the same code as an out-of-range order. Callers
             // therefore see AMS_STATUS_HARMONICS_INVALID for null rather than
             // AMS_STATUS_HARMONICS_EMPTY.
-            return (ushort)ErrorCode.AMS_STATUS_HARMONICS_INVALID;
+            return (ushort)ErrorCode.InvalidHarmonicInput;
         }
 
         #endregion

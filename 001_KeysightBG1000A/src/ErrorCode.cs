@@ -20,8 +20,10 @@ namespace Keysight.BG1000A
         [Description("Unknown Filter Type.")]
         UnknownFilterType = 3,
         /// <summary>
-        /// Value 4 is unused; new codes should not silently reuse gaps without checking callers.
+        /// Returned when a measurement is asked for a data type other than float or double.
         /// </summary>
+        [Description("Out of memory.")]
+        OutOfMemory = 4,
         [Description("Insufficient Samples.")]
         InsufficientSamples = 5,
 
