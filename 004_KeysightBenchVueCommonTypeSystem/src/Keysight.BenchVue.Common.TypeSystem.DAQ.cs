@@ -62,10 +62,9 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ
         public static readonly string CurrentConfigFileName = string.Concat(Constant.LocalApplicationDataForApp("DAQ"), "\\DAQ_Current_Configuration.state");
         public static readonly string CurrentConfigFileName_Demo = string.Concat(Constant.LocalApplicationDataForApp("DAQ"), "\\DAQ_Current_Configuration_Demo.state");
         /// <summary>
-        /// Unlike the state file paths above, no "\\" separator is added here, so the folder name
-        /// is joined directly onto whatever Constant.LocalApplicationDataForApp returns.
+        /// The screen capture folder sits beside the state files.
         /// </summary>
-        public static readonly string ScreenCaptureFolder = string.Concat(Constant.LocalApplicationDataForApp("DAQ"), "DAQ_ScreenCapture");
+        public static readonly string ScreenCaptureFolder = string.Concat(Constant.LocalApplicationDataForApp("DAQ"), "\\DAQ_ScreenCapture");
 
         // 34980A Config
         public const int Max34980DigRWChannelNo = 4;    // Max channel is 4-1 (channel 0-3)
