@@ -5,17 +5,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Keysight.BenchVue.Common.TypeSystem.DAQ.Dialogs;
-using Keysight.BenchVue.Common.TypeSystem.DAQ.Gadgets;
-using Keysight.EzW.Framework;
-using Keysight.EzW.Framework.Display;
-using Keysight.EzW.Framework.Instrument;
 using System.Windows.Input;
 using Keysight.BenchVue.Common.Resources.Resources;
-using Keysight.BenchVue.Common.Services;
-using Keysight.BenchVue.Common.UI;
-using Keysight.BenchVue.Common.UI.Helpers;
-using Keysight.BenchVue.Common.UI.Properties;
 using Keysight.BenchVue.Common.UI.Controls;
 
 namespace Keysight.BenchVue.Common.TypeSystem.DAQ.Controls
@@ -382,7 +373,7 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ.Controls
 
                     mapKey2Holders.Remove(controlOfClosing.UniqueKey);
                     UpdateGadgetsList();
-                    ActiveGadget = controlOfClosing;
+                    ActiveGadget = (ControlHolderDAQ)Third.Child;
                 }
                 else if (((ControlHolderDAQ)Third.Child).UniqueKey == UniqueKey)
                 {
@@ -396,7 +387,7 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ.Controls
                     PropertiesCanvas.Children.Add(controlPropertiesHolder);
                     mapKey2Holders.Remove(controlOfClosing.UniqueKey);
                     UpdateGadgetsList();
-                    ActiveGadget = controlOfClosing;
+                    ActiveGadget = (ControlHolderDAQ)Third.Child;
                 }
             }
             else
