@@ -1029,9 +1029,9 @@ namespace Keysight.BenchVue.Common.Locator
                 {
                   if (!string.IsNullOrEmpty(browser.SelectedPath))
                   {
-                    if (System.IO.File.Exists(browser.SelectedPath))
+                    if (System.IO.Directory.Exists(browser.SelectedPath))
                     {
-                      BenchVueDirectoryFullPath = System.IO.Path.GetDirectoryName(browser.SelectedPath);
+                      BenchVueDirectoryFullPath = browser.SelectedPath;
                       break;
                     }
                   }
