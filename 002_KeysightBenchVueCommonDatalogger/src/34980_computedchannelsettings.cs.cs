@@ -5,7 +5,6 @@ using Keysight.BenchVue.Common.TypeSystem.DAQ;
 using Keysight.BenchVue.Common.TypeSystem;
 using Keysight.BenchVue.Common;
 using Keysight.BenchVue.Common.GenericProxy.XMLProxy;
-using Keysight.BenchVue.Common.GenericProxy;
 
 namespace Keysight.BenchVue.Common.DataloggerProxy
 {
@@ -181,7 +180,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             if (digitalChannel.GroupedChannelNo == -1)
             {
                 //single bit mode
-                if (pWidth == enumDigitalPortWidth.Bit)
+                if (pWidth == enumDigitalPortWidth.eByte)
                     return false;
                 _nGroupedChannelNo = digitalChannel.ChannelNo;
             }
@@ -234,7 +233,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             : base(module, IoObject, oParentBlock, ChannelName)
         {
             _argsList = new List<string>();
-            _computedExpression = enumComputedExpression.NONE_RATE_TEMP;
+            _computedExpression = enumComputedExpression.eADD;
         }
         /// <summary>
         /// Gets a List of the ID numbers of the channels used in a computed channel expression
@@ -247,8 +246,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 // For INTERPOLATE and WTDAVG only the first operand is a channel. The list is
                 // rebuilt only when there are at least two entries; otherwise the last built list
                 // is returned.
-                if (_computedExpression == enumComputedExpression.INTERPOLATE ||
-                    _computedExpression == enumComputedExpression.WTDAVG)
+                if (_computedExpression == enumComputedExpression.ePOLY ||
+                    _computedExpression == enumComputedExpression.ePOWER)
                 {
                     if (ArgsList.Count > 1)
                     {
@@ -354,7 +353,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 // returned with NONE_RATE_TEMP.
                 if (m_IoObject.IsSimulated == true)
                 {
-                    _computedExpression = enumComputedExpression.NONE_RATE_TEMP;
+                    _computedExpression = enumComputedExpression.eADD;
                     _argsList.Add("101");
                     _argsList.Add("101");
                     return nRetVal;
@@ -404,7 +403,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         //inverse: 1/(@101)
                         else if (st.StartsWith("1/") == true)
                         {
-                            _computedExpression = enumComputedExpression.INVERSE;
+                            _computedExpression = enumComputedExpression.eFRACTION;
                             _argsList.Add(st.Substring(3));
                         }
                         else //normal calculation

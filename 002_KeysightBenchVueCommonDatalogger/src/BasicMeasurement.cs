@@ -45,7 +45,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
     public virtual enumMeasurementType MeasurementType
     {
-      get { return enumMeasurementType.DMM_DCV; }
+      get { return enumMeasurementType.eDCVolts; }
     }
 
     public virtual double Range

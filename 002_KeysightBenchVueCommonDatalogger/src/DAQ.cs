@@ -613,7 +613,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
                     this._Modules[defaultModuleSlotsCount] = oModuleSettings;
 
-                    if (oModuleSettings.ModuleType == enumModuleType.enumModule_Analog)
+                    if (oModuleSettings.ModuleType == enumModuleType.eScanModule)
                     {
                         bAnalogModuleNotFound = false;
                     }
@@ -864,7 +864,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 // and channels are rebuilt for the new type.
                 if (oSetModuleSetting != null && oSetModuleSetting.ModuleName == Name)
                 {
-                    if (eType == enumModuleType.None)
+                    if (eType == enumModuleType.eInactive)
                     {
                         oSetModuleSetting.ActiveModuleMode = false;
                     }
@@ -878,7 +878,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     return retCode;
                 }
 
-                if (eType == enumModuleType.None)
+                if (eType == enumModuleType.eInactive)
                 {
                     oSetModuleSetting.ActiveModuleMode = false;
                     return retCode;
@@ -939,90 +939,90 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
             switch (eMiscIOCall)
             {
-                case enumMiscIOCall.MiscIOCall_GetFrontPanelVisible:
+                case enumMiscIOCall.eGet_FrontPanel:
                     nRetCode = GetFrontPanelVisible(ref oInOutParam);
                     break;
 
-                case enumMiscIOCall.MiscIOCall_SetFrontPanelVisible:
+                case enumMiscIOCall.eSet_FrontPanel:
                     nRetCode = SetFrontPanelVisible(oInOutParam);
                     break;
 
-                case enumMiscIOCall.MiscIOCall_SyncInsturmentDateTime:
+                case enumMiscIOCall.eSync_InstTime:
                     // The sync only happens when bSynInstrDateTime is true.
                     if (bSynInstrDateTime)
                         nRetCode = SyncIntrumentDateTime();
                     break;
 
-                case enumMiscIOCall.MiscIOCall_GetIntrumentTime:
+                case enumMiscIOCall.eGet_InstTime:
                     nRetCode = GetInstrumentTime(ref oInOutParam);
                     break;
 
-                case enumMiscIOCall.MiscIOCall_GetOdoCount:
+                case enumMiscIOCall.eUploadODOCount:
                     nRetCode = UploadOdoCount();
                     break;
-                case enumMiscIOCall.MiscIOCall_ClearHWAlarm:
+                case enumMiscIOCall.eClear_Alarm:
                     nRetCode = ClearHWAlarm(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetHWAlarmPriority:
+                case enumMiscIOCall.eGet_HWAlarmLow:
                     nRetCode = GetHWAlarmPriority(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_SetHWAlarmPriority:
+                case enumMiscIOCall.eSet_HWAlarmLow:
                     nRetCode = SetHWAlarmPriority(oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetHWAlarmTrackMode:
+                case enumMiscIOCall.eGet_HWAlarmTrack:
                     nRetCode = GetHWAlarmTrackMode(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_SetHWAlarmTrackMode:
+                case enumMiscIOCall.eSet_HWAlarmTrack:
                     nRetCode = SetHWAlarmTrackMode(oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetInstrumentStateList:
+                case enumMiscIOCall.eGet_StateList:
                     nRetCode = GetInstrumentStateList(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_SetInstrumentStateName:
+                case enumMiscIOCall.eSet_StateName:
                     nRetCode = SetInstrumentStateName(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_RecallInstrumentState:
+                case enumMiscIOCall.eState_Recall:
                     nRetCode = RecallInstrumentState(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_StoreInstrumentState:
+                case enumMiscIOCall.eState_Store:
                     nRetCode = StoreInstrumentState(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetAutoZero:
+                case enumMiscIOCall.eGet_AutoZero:
                     nRetCode = GetAutoZero(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_SetAutoZero:
+                case enumMiscIOCall.eSet_AutoZero:
                     nRetCode = SetAutozero(oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetHWAlarm:
+                case enumMiscIOCall.eGet_Alarm:
                     nRetCode = GetHWAlarm(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_ClearAlarmQueue:
+                case enumMiscIOCall.eClearAlarmQueue:
                     nRetCode = ClearAlarmQueue(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetInstCalDateTime:
+                case enumMiscIOCall.eGetCalDateTime:
                     nRetCode = GetInstCalDateTime(ref oInOutParam, false, "DMM");
                     break;
-                case enumMiscIOCall.MiscIOCall_GetInstCalDateTimeForACAL:
+                case enumMiscIOCall.eGetACalDateTime:
                     nRetCode = GetInstCalDateTime(ref oInOutParam, true, slotNo);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetInstrCalTemp:
+                case enumMiscIOCall.eGetCalTemp:
                     nRetCode = GetInstrCalTemp(ref oInOutParam, false, "DMM");
                     break;
-                case enumMiscIOCall.MiscIOCall_GetInstrCalTempForACAL:
+                case enumMiscIOCall.eGetACalTemp:
                     nRetCode = GetInstrCalTemp(ref oInOutParam, true, slotNo);
                     break;
-                case enumMiscIOCall.MiscIOCall_ApplyACAL:
+                case enumMiscIOCall.eApplyACAL:
                     nRetCode = ApplyACAL(ref oInOutParam, slotNo);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetCurrentScreen:
+                case enumMiscIOCall.eGetCurrentScreen:
                     nRetCode = GetCurrentScreen(ref oInOutParam);
                     break;
-                case enumMiscIOCall.MiscIOCall_GetChannelUnstrained:
+                case enumMiscIOCall.eGetUnstrainedOffset:
                     // For this call, bSynInstrDateTime is reused as the GetUnstrained flag and
                     // slotNo carries the channel text.
                     nRetCode = GetChannelUnstrained(ref oInOutParam, bSynInstrDateTime, slotNo);
                     break;
-                case enumMiscIOCall.MiscIOCall_SetChannelUnstrained:
+                case enumMiscIOCall.eSetUnstrainedOffset:
                     nRetCode = SetChannelUnstrained(ref oInOutParam, slotNo);
                     break;
             }
@@ -1307,9 +1307,9 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     // This filter differs from the one in the list builder. It excludes computed
                     // channels but not DAQM909A or digital modules, so a mismatch between the two
                     // can misalign the counts.
-                    if (setting != null && setting.ModuleType != enumModuleType.enumModule_ComputedChannel && setting.ModuleName != "34907A" && setting.ModuleType != enumModuleType.None && setting.ModuleName != "DAQM907A" && setting.ModuleName != "34952A" && setting.ModuleName != "SCD")
+                    if (setting != null && setting.ModuleType != enumModuleType.eBuiltInComputedModule && setting.ModuleName != "34907A" && setting.ModuleType != enumModuleType.eInactive && setting.ModuleName != "DAQM907A" && setting.ModuleName != "34952A" && setting.ModuleName != "SCD")
                     {
-                        if (setting.ModuleType == enumModuleType.enumModule_Analog)
+                        if (setting.ModuleType == enumModuleType.eScanModule)
                         {
                             IChannelSettings[] channelSettings = setting.Channels;
                             for (Int32 loop = 0; loop < channelSettings.Count(); loop++)
@@ -1342,7 +1342,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                                 }
                             }
                         }
-                        else if (setting.ModuleType == enumModuleType.enumModule_Switch)
+                        else if (setting.ModuleType == enumModuleType.eSwitchModule)
                         {
                             IChannelSettings[] channelSettings = setting.Channels;
                             for (Int32 loop = 0; loop < channelSettings.Count(); loop++)
@@ -1423,7 +1423,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 {
                     // Modules without relay odometers are skipped. Visible channels come first,
                     // then hidden channels, which is the order UploadOdoCount relies on.
-                    if (setting != null && setting.ModuleName != "34907A" && setting.ModuleName != "DAQM907A" && setting.ModuleType != enumModuleType.None && setting.ModuleName != "DAQM909A" && setting.ModuleName != "34952A" && setting.ModuleType != enumModuleType.enumModule_Disgital && setting.ModuleName != "SCD")
+                    if (setting != null && setting.ModuleName != "34907A" && setting.ModuleName != "DAQM907A" && setting.ModuleType != enumModuleType.eInactive && setting.ModuleName != "DAQM909A" && setting.ModuleName != "34952A" && setting.ModuleType != enumModuleType.eDigitizerModule && setting.ModuleName != "SCD")
                     {
                         foreach (IChannelSettings channelSettings in setting.Channels)
                         {
@@ -1975,7 +1975,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 {
                     //////if module is not empty.
                     if (oAgtModule != null && oAgtModule.ActiveModuleMode &&
-                        oAgtModule.ModuleType == enumModuleType.enumModule_Analog)
+                        oAgtModule.ModuleType == enumModuleType.eScanModule)
                     {
                         //////foreach channel into module.
                         for (Int32 nCounter = 0; nCounter < oAgtModule.Channels.Count(); ++nCounter)
@@ -2058,7 +2058,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 foreach (ModuleSettings oAgtModule in Modules)
                 {
                     //////if module is not empty.
-                    if (oAgtModule != null && oAgtModule.ActiveModuleMode && oAgtModule.ModuleType == enumModuleType.enumModule_Analog)
+                    if (oAgtModule != null && oAgtModule.ActiveModuleMode && oAgtModule.ModuleType == enumModuleType.eScanModule)
                     {
                         //////foreach channel into module.
                         for (Int32 nCounter = 0; nCounter < oAgtModule.Channels.Count(); ++nCounter)
@@ -2134,31 +2134,31 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             IModuleSettings oAgtModule = oAgtScanChannel.Owner;
             switch (oAgtScanChannel.MeasurementType)
             {
-                case enumMeasurementType.Current:
+                case enumMeasurementType.eDCCurrent:
                     if (strCurrentAutoZero == string.Empty)
                         strCurrentAutoZero = Convert.ToString(oAgtScanChannel.ChannelNo);
                     else
                         strCurrentAutoZero += "," + oAgtScanChannel.ChannelNo;
                     break;
-                case enumMeasurementType.Voltage:
+                case enumMeasurementType.eDCVolts:
                     if (strVoltageAutoZero == string.Empty)
                         strVoltageAutoZero = Convert.ToString(oAgtScanChannel.ChannelNo);
                     else
                         strVoltageAutoZero += "," + oAgtScanChannel.ChannelNo;
                     break;
-                case enumMeasurementType.Temperature:
+                case enumMeasurementType.eTemp:
                     if (strTempAutoZero == string.Empty)
                         strTempAutoZero = Convert.ToString(oAgtScanChannel.ChannelNo);
                     else
                         strTempAutoZero += "," + oAgtScanChannel.ChannelNo;
                     break;
-                case enumMeasurementType.Thermistor:
+                case enumMeasurementType.eTempTherm:
                     if (strTempAutoZero == string.Empty)
                         strTempAutoZero = Convert.ToString(oAgtScanChannel.ChannelNo);
                     else
                         strTempAutoZero += "," + oAgtScanChannel.ChannelNo;
                     break;
-                case enumMeasurementType.SampleAndHold:
+                case enumMeasurementType.eTemp2WRTD:
                     // Thermistor, sample-and-hold, waveform and spot-waveform channels are grouped
                     // with temperature. The exclusions by module name leave those channels out of
                     // auto-zero entirely.
@@ -2170,7 +2170,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                             strTempAutoZero += "," + oAgtScanChannel.ChannelNo;
                     }
                     break;
-                case enumMeasurementType.Waveform:
+                case enumMeasurementType.eTemp4WTherm:
                     if (oAgtModule.ModuleName != "34923A")
                     {
                         if (strTempAutoZero == string.Empty)
@@ -2179,7 +2179,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                             strTempAutoZero += "," + oAgtScanChannel.ChannelNo;
                     }
                     break;
-                case enumMeasurementType.SpotWaveform:
+                case enumMeasurementType.eTemp4WRTD:
                     if (oAgtModule.ModuleName != "34925A")
                     {
                         if (strTempAutoZero == string.Empty)

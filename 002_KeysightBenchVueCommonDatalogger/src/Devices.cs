@@ -17,7 +17,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eDiodeMeas; }
+            get { return enumMeasurementType.eDiode; }
         }
     }
 
@@ -36,7 +36,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eFreqMeas; }
+            get { return enumMeasurementType.eFrequency; }
         }
 
         public double ApertureTime
@@ -63,7 +63,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.ePeriodeMeas; }
+            get { return enumMeasurementType.ePeriod; }
         }
 
         #region IPeriodtMeasurment Members
@@ -115,7 +115,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eOhms2WMeas; }
+            get { return enumMeasurementType.eOhms2W; }
         }
     }
 
@@ -129,7 +129,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eOhms4WMeas; }
+            get { return enumMeasurementType.eOhms4W; }
         }
     }
 
@@ -190,7 +190,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eTWDirectStrainMeas; }
+            get { return enumMeasurementType.eDirectStrain; }
         }
     }
 
@@ -205,7 +205,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eFDirectStrainMeas; }
+            get { return enumMeasurementType.eFDirectStrain; }
         }
     }
 
@@ -254,7 +254,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eFBendingStrainMeas; }
+            get { return enumMeasurementType.eFBendingStrain; }
         }
     }
 
@@ -272,7 +272,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eHBendingStrainMeas; }
+            get { return enumMeasurementType.eHBendingStrain; }
         }
     }
 }

@@ -89,31 +89,31 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 			_suportedFunctions = new List<enumMeasurementType>();
 			if (_SettingBlock.GetSettingBlock("VOLT") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.DCVolt);
+				_suportedFunctions.Add(enumMeasurementType.eDCVolts);
 			}
 			if (_SettingBlock.GetSettingBlock("QBENSTR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.StrainQuarter);
+				_suportedFunctions.Add(enumMeasurementType.eQBendingStrain);
 			}
 			if (_SettingBlock.GetSettingBlock("HBENSTR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.StrainHalfBending);
+				_suportedFunctions.Add(enumMeasurementType.eHBendingStrain);
 			}
 			if (_SettingBlock.GetSettingBlock("HPOISSTR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.StrainHalfPossion);
+				_suportedFunctions.Add(enumMeasurementType.eHPoissonStrain);
 			}
 			if (_SettingBlock.GetSettingBlock("FBENSTR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.StrainFullBending);
+				_suportedFunctions.Add(enumMeasurementType.eFBendingStrain);
 			}
 			if (_SettingBlock.GetSettingBlock("FPOISSTR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.StrainFullPossion);
+				_suportedFunctions.Add(enumMeasurementType.eFPoissonStrain);
 			}
 			if (_SettingBlock.GetSettingBlock("FBENPOISSTR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.StrainFullBendingPossion);
+				_suportedFunctions.Add(enumMeasurementType.eFBenPoissonStrain);
 			}
 			// Functions above are offered in every slot; current, direct, resistance and
 			// temperature functions are added only for slot 0.
@@ -123,43 +123,43 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 			}
 			if (_SettingBlock.GetSettingBlock("CURR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.DCCurrent);
+				_suportedFunctions.Add(enumMeasurementType.eDCCurrent);
 			}
 			if (_SettingBlock.GetSettingBlock("DSTR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.Direct2Wire);
+				_suportedFunctions.Add(enumMeasurementType.eDirectStrain);
 			}
 			if (_SettingBlock.GetSettingBlock("FDSTR") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.Direct4Wire);
+				_suportedFunctions.Add(enumMeasurementType.eFDirectStrain);
 			}
 			if (_SettingBlock.GetSettingBlock("RES") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.Resistance2Wire);
+				_suportedFunctions.Add(enumMeasurementType.eOhms2W);
 			}
 			if (_SettingBlock.GetSettingBlock("FRES") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.Resistance4Wire);
+				_suportedFunctions.Add(enumMeasurementType.eOhms4W);
 			}
 			if (_SettingBlock.GetSettingBlock("TEMP2WRTD") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.TempRTD2Wire);
+				_suportedFunctions.Add(enumMeasurementType.eTemp2WRTD);
 			}
 			if (_SettingBlock.GetSettingBlock("TEMP4WRTD") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.TempRTD4Wire);
+				_suportedFunctions.Add(enumMeasurementType.eTemp4WRTD);
 			}
 			if (_SettingBlock.GetSettingBlock("TEMPTHERM") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.TempTherm2Wire);
+				_suportedFunctions.Add(enumMeasurementType.eTempTherm);
 			}
 			if (_SettingBlock.GetSettingBlock("TEMP4WTHERM") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.TempTherm4Wire);
+				_suportedFunctions.Add(enumMeasurementType.eTemp4WTherm);
 			}
 			if (_SettingBlock.GetSettingBlock("TEMP") != null)
 			{
-				_suportedFunctions.Add(enumMeasurementType.TempCouple);
+				_suportedFunctions.Add(enumMeasurementType.eTemp);
 			}
 		}
 
@@ -174,11 +174,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 				// Only channels ending in 2 or 4 (by ChannelNo % 100) can pair, with Channels[0]
 				// and Channels[2] respectively, and only when that partner is a DC volt
 				// measurement flagged for power analysis. Otherwise -1 is returned.
-				if (ChannelNo % 100 == 2 && digiChannelSettings.MeasurementType == enumMeasurementType.DCVolt && (digiChannelSettings.Measurement as IDigiVoltMeasurement).IsPowerAnalysis)
+				if (ChannelNo % 100 == 2 && digiChannelSettings.MeasurementType == enumMeasurementType.eDCVolts && (digiChannelSettings.Measurement as IDigiVoltMeasurement).IsPowerAnalysis)
 				{
 					return ((IChannelSettings)digiChannelSettings).ChannelNo;
 				}
-				if (ChannelNo % 100 == 4 && digiChannelSettings2.MeasurementType == enumMeasurementType.DCVolt && (digiChannelSettings2.Measurement as IDigiVoltMeasurement).IsPowerAnalysis)
+				if (ChannelNo % 100 == 4 && digiChannelSettings2.MeasurementType == enumMeasurementType.eDCVolts && (digiChannelSettings2.Measurement as IDigiVoltMeasurement).IsPowerAnalysis)
 				{
 					return ((IChannelSettings)digiChannelSettings2).ChannelNo;
 				}
@@ -274,22 +274,22 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 				// volts is reported.
 				if (_basicMeasurement == null)
 				{
-					return enumMeasurementType.DCVolt;
+					return enumMeasurementType.eDCVolts;
 				}
-				enumMeasurementType enumMeasurementType = enumMeasurementType.DCVolt;
+				enumMeasurementType measurementType = enumMeasurementType.eDCVolts;
 				try
 				{
-					enumMeasurementType = (enumMeasurementType)_PropertySetter.GetEnumProperty("Function", typeof(enumMeasurementType), _nChannelID);
-					if (DAQUtility.IsTempFunction(enumMeasurementType))
+					measurementType = (enumMeasurementType)_PropertySetter.GetEnumProperty("Function", typeof(enumMeasurementType), _nChannelID);
+					if (DAQUtility.IsTempFunction(measurementType))
 					{
-						enumMeasurementType = GetProbeFunction(enumMeasurementType);
+						measurementType = GetProbeFunction(measurementType);
 					}
 				}
 				catch
 				{
-					enumMeasurementType = enumMeasurementType.DCVolt;
+					measurementType = enumMeasurementType.eDCVolts;
 				}
-				return enumMeasurementType;
+				return measurementType;
 			}
 			set
 			{
@@ -328,23 +328,23 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 			enumMeasurementType result = eType;
 			switch ((enumTemProbeType)_PropertySetter.GetEnumProperty("TempProbe", typeof(enumTemProbeType), _nChannelID))
 			{
-			case enumTemProbeType.THERM2W:
-				result = enumMeasurementType.TempTherm2Wire;
+			case enumTemProbeType.eTHER:
+				result = enumMeasurementType.eTempTherm;
 				break;
-			case enumTemProbeType.THERM4W:
-				result = enumMeasurementType.TempTherm4Wire;
+			case enumTemProbeType.eFTHER:
+				result = enumMeasurementType.eTemp4WTherm;
 				break;
-			case enumTemProbeType.RTD2W:
-				result = enumMeasurementType.TempRTD2Wire;
+			case enumTemProbeType.eRTD:
+				result = enumMeasurementType.eTemp2WRTD;
 				break;
-			case enumTemProbeType.RTD4W:
-				result = enumMeasurementType.TempRTD4Wire;
+			case enumTemProbeType.eFRTD:
+				result = enumMeasurementType.eTemp4WRTD;
 				break;
 			// C and K thermocouples both collapse to TempCouple; unmatched probe types leave the
 			// input unchanged.
-			case enumTemProbeType.CTYPE:
-			case enumTemProbeType.kTYPE:
-				result = enumMeasurementType.TempCouple;
+			case enumTemProbeType.eTC:
+			case enumTemProbeType.eDEF:
+				result = enumMeasurementType.eTemp;
 				break;
 			}
 			return result;
@@ -356,20 +356,20 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 			{
 			// Choosing TempCouple always writes the C-type probe, so a K-type setting is not
 			// preserved by a set.
-			case enumMeasurementType.TempCouple:
-				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.CTYPE, channId, false, false);
+			case enumMeasurementType.eTemp:
+				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eTC, channId, false, false);
 				break;
-			case enumMeasurementType.TempTherm2Wire:
-				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.THERM2W, channId, false, false);
+			case enumMeasurementType.eTempTherm:
+				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eTHER, channId, false, false);
 				break;
-			case enumMeasurementType.TempTherm4Wire:
-				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.THERM4W, channId, false, false);
+			case enumMeasurementType.eTemp4WTherm:
+				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eFTHER, channId, false, false);
 				break;
-			case enumMeasurementType.TempRTD2Wire:
-				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.RTD2W, channId, false, false);
+			case enumMeasurementType.eTemp2WRTD:
+				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eRTD, channId, false, false);
 				break;
-			case enumMeasurementType.TempRTD4Wire:
-				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.RTD4W, channId, false, false);
+			case enumMeasurementType.eTemp4WRTD:
+				_PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eFRTD, channId, false, false);
 				break;
 			}
 		}
@@ -379,55 +379,55 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 			// Types without a case leave the previous measurement block in place.
 			switch (eMeasType)
 			{
-			case enumMeasurementType.DCVolt:
+			case enumMeasurementType.eDCVolts:
 				_basicMeasurement = new DigitizerVoltMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.DCCurrent:
+			case enumMeasurementType.eDCCurrent:
 				_basicMeasurement = new DigitizerCurrentDCMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.StrainQuarter:
+			case enumMeasurementType.eQBendingStrain:
 				_basicMeasurement = new DigitizerQuaterStrainMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.StrainHalfBending:
+			case enumMeasurementType.eHBendingStrain:
 				_basicMeasurement = new DigitizerHalfBendingStrainMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.StrainHalfPossion:
+			case enumMeasurementType.eHPoissonStrain:
 				_basicMeasurement = new DigitizerHalfPoisonStrainMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.StrainFullPossion:
+			case enumMeasurementType.eFPoissonStrain:
 				_basicMeasurement = new DigitizerFullPoisonStrainMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.StrainFullBending:
+			case enumMeasurementType.eFBendingStrain:
 				_basicMeasurement = new DigitizerFullBendingStrainMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.StrainFullBendingPossion:
+			case enumMeasurementType.eFBenPoissonStrain:
 				_basicMeasurement = new DigitizerFullBendingPoisonStrainMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.Direct2Wire:
+			case enumMeasurementType.eDirectStrain:
 				_basicMeasurement = new DigitizerDirect2Wire(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.Direct4Wire:
+			case enumMeasurementType.eFDirectStrain:
 				_basicMeasurement = new DigitizerDirect4Wire(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.Resistance2Wire:
+			case enumMeasurementType.eOhms2W:
 				_basicMeasurement = new DigitizerOhm2WireMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.Resistance4Wire:
+			case enumMeasurementType.eOhms4W:
 				_basicMeasurement = new DigitizerOhm4WireMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.TempRTD2Wire:
+			case enumMeasurementType.eTemp2WRTD:
 				_basicMeasurement = new DigitizerTempRTD2WireMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.TempRTD4Wire:
+			case enumMeasurementType.eTemp4WRTD:
 				_basicMeasurement = new DigitizerTempRTD4WireMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.TempTherm2Wire:
+			case enumMeasurementType.eTempTherm:
 				_basicMeasurement = new DigitizerTempTherm2WireMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.TempTherm4Wire:
+			case enumMeasurementType.eTemp4WTherm:
 				_basicMeasurement = new DigitizerTempTherm4WireMeasurement(this, m_IoObject, _SettingBlock);
 				break;
-			case enumMeasurementType.TempCouple:
+			case enumMeasurementType.eTemp:
 				_basicMeasurement = new DigitizerTempCoupleMeasurement(this, m_IoObject, _SettingBlock);
 				break;
 			}

@@ -29,7 +29,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 		/// </summary>
 		public virtual enumMeasurementType MeasurementType 
 		{
-			get{ return enumMeasurementType.DMM_DCV; }
+			get{ return enumMeasurementType.eDCVolts; }
 		}
 
     public virtual IDigiChannelSettings Owner

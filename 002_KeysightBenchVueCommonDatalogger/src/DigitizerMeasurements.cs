@@ -19,7 +19,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eDigiFourWirePoisStrainMeas; }
+            get { return enumMeasurementType.eFPoissonStrain; }
         }
     }     
 
@@ -46,7 +46,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eTWDirectStrainMeas; }
+            get { return enumMeasurementType.eDirectStrain; }
         }
 
         #region IDigiDirectStrain2Wire Members
@@ -82,7 +82,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eFDirectStrainMeas; }
+            get { return enumMeasurementType.eFDirectStrain; }
         }
     }
 
@@ -99,7 +99,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eOhms2WMeas; }
+            get { return enumMeasurementType.eOhms2W; }
         }
     }
 
@@ -113,7 +113,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eOhms4WMeas; }
+            get { return enumMeasurementType.eOhms4W; }
         }
     }
 
@@ -154,7 +154,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eDigitizerTemp2WRTD; }
+            get { return enumMeasurementType.eTemp2WRTD; }
         }
 
         public double R0Value
@@ -180,7 +180,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eDigitizerTemp4WRTD; }
+            get { return enumMeasurementType.eTemp4WRTD; }
         }
     }
 
@@ -199,7 +199,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eDigitizerTempTherm; }
+            get { return enumMeasurementType.eTempTherm; }
         }
 
         #region IDigiTempThermistor2WireMeasurment Members
@@ -229,7 +229,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eDigitizerFourWireTemp; }
+            get { return enumMeasurementType.eTemp4WTherm; }
         }
     }
 
@@ -247,7 +247,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.eDigitizerTempCouple; }
+            get { return enumMeasurementType.eTemp; }
         }
 
         public enumTemparatureSubType TemparatureSubType

@@ -16,7 +16,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.DCVoltage; }
+            get { return enumMeasurementType.eDCVolts; }
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.DCCurrent; }
+			get { return enumMeasurementType.eDCCurrent; }
 		}
     }
 
@@ -59,7 +59,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.DigiQuarterStrain; }           
+            get { return enumMeasurementType.eQBendingStrain; }           
         }
     }
 
@@ -72,7 +72,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.DigiHalfBendingStrain; }
+            get { return enumMeasurementType.eHBendingStrain; }
         }
     }
 
@@ -85,7 +85,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.DigiFullBendingStrain; }
+            get { return enumMeasurementType.eFBendingStrain; }
         }
     }
 
@@ -102,7 +102,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.DigiHalfPoisonStrain; }
+            get { return enumMeasurementType.eHPoissonStrain; }
         }
     }
 
@@ -119,7 +119,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.DigiFullBendingPoisonStrain; }
+            get { return enumMeasurementType.eFBenPoissonStrain; }
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.BuiltInComputed; }
+            get { return enumMeasurementType.eBuiltInComputed; }
         }
     }
 
@@ -29,7 +29,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         }
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.Capacitance; }
+            get { return enumMeasurementType.eCapacitance; }
         }
     }
 
@@ -41,7 +41,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         }
         override public enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.ACCurrent; }
+            get { return enumMeasurementType.eACCurrent; }
         }
     }
 
@@ -54,7 +54,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.DCCurrent; }
+			get { return enumMeasurementType.eDCCurrent; }
 
 		}
     }
@@ -95,7 +95,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.DigitalRead8Bit; }
+			get { return enumMeasurementType.eRead8Bit; }
 		}
     }
 
@@ -108,7 +108,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.DigitalWrite8Bit; }
+			get { return enumMeasurementType.eWrite8Bit; }
 		}
 
         public double DACVoltage
@@ -154,7 +154,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.DACWriteVolt; }
+			get { return enumMeasurementType.eDACWriteVolt; }
 
 		}
 
@@ -178,7 +178,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.DACWriteCurr; }
+			get { return enumMeasurementType.eDACWriteCurr; }
 
 		}
 
@@ -198,7 +198,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.DACReadCurr; }
+			get { return enumMeasurementType.eDACReadCurr; }
 		}
     }
 
@@ -211,7 +211,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.DACReadVolt; }
+			get { return enumMeasurementType.eDACReadVolt; }
 		}
     }
 
@@ -254,7 +254,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.Totalize; }
+			get { return enumMeasurementType.eTotalize; }
 		}
     }
 
@@ -268,7 +268,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
 		override public enumMeasurementType MeasurementType
 		{
-			get { return enumMeasurementType.TotalizeReset; }
+			get { return enumMeasurementType.eTotalizeReset; }
 		}
     }
 }

@@ -487,10 +487,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         enumMeasurementType dummyType = (dummyChSetting as ScanChannelSettings).MeasurementType;
                         switch (dummyType)
                         {
-                            case enumMeasurementType.Totalizer:
+                            case enumMeasurementType.eTotalize:
                                 _data.Data = ran.Next(0, 100000);
                                 break;
-                            case enumMeasurementType.DigitalInput:
+                            case enumMeasurementType.eRead8Bit:
                                 _data.Data = ran.Next(0, 255);
                                 break;
                             default:
@@ -591,7 +591,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             {
                 if (mmS != null)
                 {
-                    if (mmS.ModuleType == enumModuleType.ScannerModule ||mmS.ModuleType == enumModuleType.DigitizingboardModule)
+                    if (mmS.ModuleType == enumModuleType.eScanModule ||mmS.ModuleType == enumModuleType.eDigitizerModule)
                     {
                         foreach (ChannelSettings aSetting in mmS.Channels)
                         {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Keysight.BenchVue.Common.DataloggerProxy;
-using Keysight.BenchVue.Common.DataloggerProxyBase;
 using Keysight.BenchVue.Common.GenericProxy.XMLProxy;
 using Keysight.BenchVue.Common.TypeSystem;
 using Keysight.BenchVue.Common.TypeSystem.DAQ;
@@ -61,23 +60,23 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             // DigitalMultimeter, whatever its Digitizer or InternalDMM flags say.
             if (this._nSlotNo == 4 && this.m_IoObject.IsBlancaModel)
             {
-                this._eModType = enumModuleType.DigitalMultimeter;
+                this._eModType = enumModuleType.eBuiltInComputedModule;
             }
             else if (this._instrument.DMMStatus && this._IsDigitizer)
             {
-                this._eModType = enumModuleType.Digitizer;
+                this._eModType = enumModuleType.eDigitizerModule;
             }
             else if (this._instrument.DMMStatus && this.IsInternalDMM)
             {
-                this._eModType = enumModuleType.SpecificFunction;
+                this._eModType = enumModuleType.eScanModule;
             }
             else if (this._strModuleName == "34907A" || this._strModuleName == "DAQM907A" || this._strModuleName == "34952A"|| IsInActiveModule())
             {
-                this._eModType = enumModuleType.ElectronicLoad;
+                this._eModType = enumModuleType.eInactive;
             }
             else
             {
-                this._eModType = enumModuleType.Relay;
+                this._eModType = enumModuleType.eSwitchModule;
             }
 
             // The result code of InitializeModuleChannels is not checked. ActiveModuleMode is set
@@ -118,7 +117,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
             try
             {
-                if (this._eModType == enumModuleType.SpecificFunction)
+                if (this._eModType == enumModuleType.eScanModule)
                 {
                     // The array's element type must match the concrete type built in the loop
                     // below. _Channels is typed IChannelSettings[], but through array covariance
@@ -153,11 +152,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     }
 
                 }
-                else if (this._eModType == enumModuleType.Relay)
+                else if (this._eModType == enumModuleType.eSwitchModule)
                 {
                     this._Channels = this.PopulateDefaultSwitchState();
                 }
-                else if (this._eModType == enumModuleType.DigitalMultimeter)
+                else if (this._eModType == enumModuleType.eBuiltInComputedModule)
                 {
                     // Uses Initialize(), not Init(), and builds 1-based names the same way as the
                     // scan channels.
@@ -176,7 +175,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         this._Channels[iCounter] = channalSettings_i;
                     }
                 }
-                else if(this._eModType == enumModuleType.Digitizer)
+                else if(this._eModType == enumModuleType.eDigitizerModule)
                 {
                     this._Channels = new IDigiChannelSettings[this.MaxChannel];
                     // Slot 0 numbers digitizer channels from 0, every other slot from 1. With
@@ -204,7 +203,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
                 // Only SpecificFunction and Relay cards get hidden channels. For other types
                 // HiddenChannels stays null.
-                if (this._eModType == enumModuleType.SpecificFunction || this._eModType == enumModuleType.Relay)
+                if (this._eModType == enumModuleType.eScanModule || this._eModType == enumModuleType.eSwitchModule)
                 {
                     if (this._SettingBlock.GetAllProperties.Contains("HiddenChannels"))
                     {

@@ -284,23 +284,23 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 {
                     switch (ComputedExpression)
                     {
-                        case enumComputedExpression.Add:
-                        case enumComputedExpression.Subtract:
-                        case enumComputedExpression.Multiply:
-                        case enumComputedExpression.Divide:
+                        case enumComputedExpression.eADD:
+                        case enumComputedExpression.eSUBSTRACT:
+                        case enumComputedExpression.eMULTIPLY:
+                        case enumComputedExpression.eDIVIDE:
                             strCommand = String.Format(oProperty.CommandString, argList[0].ToString(), argList[1].ToString(), nChannelID.ToString());
                             break;
-                        case enumComputedExpression.SingleChannelOffset:
+                        case enumComputedExpression.eSQRT:
                             strCommand = String.Format(oProperty.CommandString, argList[0].ToString(), nChannelID.ToString());
                             break;
-                        case enumComputedExpression.MultipleChannelOffset:
+                        case enumComputedExpression.ePOWER:
                             strCommand = String.Format(oProperty.CommandString, argList[0].ToString(), argList[1].ToString(), nChannelID.ToString());
                             break;
-                        case enumComputedExpression.Filter:
-                        case enumComputedExpression.Scale:
-                        case enumComputedExpression.Reference:
-                        case enumComputedExpression.Counter:
-                        case enumComputedExpression.Average:
+                        case enumComputedExpression.ePOLY:
+                        case enumComputedExpression.eMAX:
+                        case enumComputedExpression.eMIN:
+                        case enumComputedExpression.eSDEV:
+                        case enumComputedExpression.eAVG:
                             {
                                 String strArgs = GenerateExpressionArgParam(argList);
                                 // With no arguments the command stays empty; outside simulation
@@ -391,11 +391,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         // maps to CHANNEL, whatever enumType asked for.
                         if (strReturn == "(@)")
                         {
-                            return enumMeasurementType.UNDEFINED;
+                            return enumMeasurementType.eNONE;
                         }
                         else if (strReturn.Contains("@") && int.TryParse(strReturn.Trim(new char[] { '(', '@', ')' }), out i))
                         {
-                            return enumTriggerSource.CHANNEL;
+                            return enumTriggerSource.SlaveChan;
                         }
                         else
                         {
@@ -491,8 +491,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     {
 
                         if (m_IoObject.Is34980Model && PropertyName == "Function" &&
-                            ((enumMeasurementType)NewValue == enumMeasurementType.FDC2WIRE ||
-                             (enumMeasurementType)NewValue == enumMeasurementType.FDC4WIRE))
+                            ((enumMeasurementType)NewValue == enumMeasurementType.eOhms2W ||
+                             (enumMeasurementType)NewValue == enumMeasurementType.eOhms4W))
                         {
                             strCommand = "CONF:" + ((Enum)NewValue).GetEnumDescription();
                             //FDC Command does not need the comma.

@@ -125,10 +125,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             // channel. For example, 102 % 100 - 1 = 1 gives the second entry of Channels. The
             // partner's Measurement must already be built, or this dereference throws.
             enumMeasurementType eType = ((IScanChannelSettings)_module.Channels[nCouplNo % 100 - 1]).Measurement.MeasurementType;
-            if (eType == enumMeasurementType.enumMeasurementTypeFDirectStrain ||
-                eType == enumMeasurementType.enumMeasurementTypeResistance4Wire ||
-                eType == enumMeasurementType.enumMeasurementTypeTemperature4WireTherm ||
-                eType == enumMeasurementType.enumMeasurementTypeTemperature4WireRTD
+            if (eType == enumMeasurementType.eFDirectStrain ||
+                eType == enumMeasurementType.eOhms4W ||
+                eType == enumMeasurementType.eTemp4WTherm ||
+                eType == enumMeasurementType.eTemp4WRTD
                 )
             {
                 _nCoupledChannelNo = nCouplNo;
@@ -178,9 +178,9 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             get
             {
                 // Analog output modules never measure, whatever the stored Function property says.
-                if (_module.ModuleType == enumModuleType.enumModuleAnalogOut)
+                if (_module.ModuleType == enumModuleType.eInactive)
                 {
-                    return enumMeasurementType.enumMeasurementTypeDoNotMeasure;
+                    return enumMeasurementType.eNONE;
                 }
                 
                 // The stored Function is only a coarse family. For digital and temperature
@@ -214,7 +214,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     }
                     else
                     {
-                        if (!DAQUtility.IsTempFunction(value) && !DAQUtility.IsDigitalFunction(value) && value != enumMeasurementType.enumMeasurementTypeComputedChannel)
+                        if (!DAQUtility.IsTempFunction(value) && !DAQUtility.IsDigitalFunction(value) && value != enumMeasurementType.eBuiltInComputed)
                         {
                             _PropertySetter.SetEnumProperty("Function", value, _nChannelID, true, true);
                         }                            
@@ -260,22 +260,22 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             switch (measType)
             {
-                case enumMeasurementType.enumMeasurementTypeTotalize:
-                    _PropertySetter.SetEnumProperty("TotalizeType", enumTotalizeType.enumTotalize, _nChannelID, false, true);
+                case enumMeasurementType.eTotalize:
+                    _PropertySetter.SetEnumProperty("TotalizeType", enumTotalizeType.eRead, _nChannelID, false, true);
                     break;
-                case enumMeasurementType.enumMeasurementTypeTotalizeReset:
-                    _PropertySetter.SetEnumProperty("TotalizeType", enumTotalizeType.enumTotalizeReset, _nChannelID, false,true);
+                case enumMeasurementType.eTotalizeReset:
+                    _PropertySetter.SetEnumProperty("TotalizeType", enumTotalizeType.eReset, _nChannelID, false,true);
                     break;
-                case enumMeasurementType.enumMeasurementTypeDACWriteVolt:
-                    _PropertySetter.SetEnumProperty("DACWriteType", enumDACWriteType.enumDACWriteVolt, _nChannelID, false, true);
+                case enumMeasurementType.eDACWriteVolt:
+                    _PropertySetter.SetEnumProperty("DACWriteType", enumDACWriteType.eDacWriteVolt, _nChannelID, false, true);
                     break;
-                case enumMeasurementType.enumMeasurementTypeDACWriteCurr:
-                    _PropertySetter.SetEnumProperty("DACWriteType", enumDACWriteType.enumDACWriteCurr, _nChannelID, false, true);
+                case enumMeasurementType.eDACWriteCurr:
+                    _PropertySetter.SetEnumProperty("DACWriteType", enumDACWriteType.eDacWriteCurr, _nChannelID, false, true);
                     break;
-                case enumMeasurementType.enumMeasurementTypeDigitalRead8:
+                case enumMeasurementType.eRead8Bit:
                     SetDigitalRead();
                     break;
-                case enumMeasurementType.enumMeasurementTypeDigitalWrite8:
+                case enumMeasurementType.eWrite8Bit:
                     SetDigitalWrite();
                     break;
             }
@@ -344,20 +344,20 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             switch (measType)
             {
-                case enumMeasurementType.enumMeasurementTypeTemparature:
-                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.enumTemRTD, _nChannelID, false, true);
+                case enumMeasurementType.eTemp:
+                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eTC, _nChannelID, false, true);
                     break;
-                case enumMeasurementType.enumMeasurementTypeTemperature2WireTherm:
-                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.enumTemTherm, _nChannelID, false, true);
+                case enumMeasurementType.eTempTherm:
+                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eTHER, _nChannelID, false, true);
                     break;
-                case enumMeasurementType.enumMeasurementTypeTemperature4WireTherm:
-                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.enumTemTherm4W, _nChannelID, false, true);
+                case enumMeasurementType.eTemp4WTherm:
+                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eFTHER, _nChannelID, false, true);
                     break;
-                case enumMeasurementType.enumMeasurementTypeTemperature2WireRTD:
-                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.enumTemRTD2W, _nChannelID, false, true);
+                case enumMeasurementType.eTemp2WRTD:
+                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eRTD, _nChannelID, false, true);
                     break;
-                case enumMeasurementType.enumMeasurementTypeTemperature4WireRTD:
-                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.enumTemRTD4W, _nChannelID, false, true);
+                case enumMeasurementType.eTemp4WRTD:
+                    _PropertySetter.SetEnumProperty("TempProbe", enumTemProbeType.eFRTD, _nChannelID, false, true);
                     break;
 
             }
@@ -371,113 +371,113 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             switch (eMeasType)
             {
-                case enumMeasurementType.enumMeasurementTypeACVoltage:
+                case enumMeasurementType.eACVolts:
                     {
                         _baiscMeaurement = new ACVoltage(this, m_IoObject, _SettingBlock);
                         break;
                     }
 
-                case enumMeasurementType.enumMeasurementTypeDCVoltage:
+                case enumMeasurementType.eDCVolts:
                     {
                         _baiscMeaurement = new DCVoltage(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeDCCurrent:
+                case enumMeasurementType.eDCCurrent:
                     {
                         _baiscMeaurement = new DCCurrent(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeACCurrent:
+                case enumMeasurementType.eACCurrent:
                     {
                         _baiscMeaurement = new ACCurrent(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeTemparature:
+                case enumMeasurementType.eTemp:
                     {
                         _baiscMeaurement = new Temparature(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeTemperature2WireTherm:
+                case enumMeasurementType.eTempTherm:
                     {
                         _baiscMeaurement = new Temp2WTherm(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeTemperature4WireTherm:
+                case enumMeasurementType.eTemp4WTherm:
                     {
                         _baiscMeaurement = new Temp4WTherm(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeTemperature2WireRTD:
+                case enumMeasurementType.eTemp2WRTD:
                     {
                         _baiscMeaurement = new Temp2WRTD(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeTemperature4WireRTD:
+                case enumMeasurementType.eTemp4WRTD:
                     {
                         _baiscMeaurement = new Temp4WRTD(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeTWDirectStrain:
+                case enumMeasurementType.eDirectStrain:
                     {
                         _baiscMeaurement = new TWDirectStrain(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeFDirectStrain:
+                case enumMeasurementType.eFDirectStrain:
                     {
                         _baiscMeaurement = new FDirectStrain(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeQBendingStrain:
+                case enumMeasurementType.eQBendingStrain:
                     {
                         _baiscMeaurement = new QBendingStrain(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeHBendingStrain:
+                case enumMeasurementType.eHBendingStrain:
                     {
                         _baiscMeaurement = new HBendingStrain(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeHPoissonStrain:
+                case enumMeasurementType.eHPoissonStrain:
                     {
                         _baiscMeaurement = new HPoissonStrain(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeFPoissonStrain:
+                case enumMeasurementType.eFPoissonStrain:
                     {
                         _baiscMeaurement = new FPoissonStrain(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeFBendingStrain:
+                case enumMeasurementType.eFBendingStrain:
                     {
                         _baiscMeaurement = new FBendingStrain(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeFBenPoissonStrain:
+                case enumMeasurementType.eFBenPoissonStrain:
                     {
                         _baiscMeaurement = new FBenPoissonStrain(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeFrequency:
+                case enumMeasurementType.eFrequency:
                     {
                         _baiscMeaurement = new Frequency(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypePeriod:
+                case enumMeasurementType.ePeriod:
                     {
                         _baiscMeaurement = new Period(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeResistance2Wire:
+                case enumMeasurementType.eOhms2W:
                     {
                         _baiscMeaurement = new Ohms2wMeasurement(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeResistance4Wire:
+                case enumMeasurementType.eOhms4W:
                     {
                         _baiscMeaurement = new Ohms4wMeasurement(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeDigitalRead8:
+                case enumMeasurementType.eRead8Bit:
                     {
                         // The 34980A has its own digital read and write classes. Every other
                         // instrument uses the 8-bit classes.
@@ -493,7 +493,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         break;
                     }
 
-                case enumMeasurementType.enumMeasurementTypeDigitalWrite8:
+                case enumMeasurementType.eWrite8Bit:
                     {
                         if (_module.Owner.InstrumentName == "34980A")
                         {
@@ -507,51 +507,51 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         break;
                     }
 
-                case enumMeasurementType.enumMeasurementTypeTotalize:
+                case enumMeasurementType.eTotalize:
                     {
                         _baiscMeaurement = new TotalizeMeasurement(this, m_IoObject, _SettingBlock);
                         break;
                     }
 
-                case enumMeasurementType.enumMeasurementTypeTotalizeReset:
+                case enumMeasurementType.eTotalizeReset:
                     {
                         _baiscMeaurement = new TotalizeResetMeasurement(this, m_IoObject, _SettingBlock);
                         break;
                     }
 
-                case enumMeasurementType.enumMeasurementTypeDACWriteVolt:
+                case enumMeasurementType.eDACWriteVolt:
                     {
                         _baiscMeaurement = new DACWriteVolt(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeDACWriteCurr:
+                case enumMeasurementType.eDACWriteCurr:
                     {
                         _baiscMeaurement = new DACWriteCurr(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeDACReadVolt:
+                case enumMeasurementType.eDACReadVolt:
                     {
                         _baiscMeaurement = new DACReadVolt(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeDACReadCurr:
+                case enumMeasurementType.eDACReadCurr:
                     {
                         _baiscMeaurement = new DACReadCurr(this, m_IoObject, _SettingBlock);
                         break;
                     }
 
-                case enumMeasurementType.enumMeasurementTypeCapacitance:
+                case enumMeasurementType.eCapacitance:
                     {
                         _baiscMeaurement = new Capacitance(this, m_IoObject, _SettingBlock);
                         break;
                     }
-                case enumMeasurementType.enumMeasurementTypeDiode:
+                case enumMeasurementType.eDiode:
                     {
                         _baiscMeaurement = new Diode(this, m_IoObject, _SettingBlock);
                         break;
                     }
 
-                case enumMeasurementType.enumMeasurementTypeComputedChannel:
+                case enumMeasurementType.eBuiltInComputed:
                     {
                         _baiscMeaurement = new BuiltInComputed(this, m_IoObject, _SettingBlock);
                         break;
@@ -569,132 +569,132 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             _suportedFunctions = new List<enumMeasurementType>();
             if (_SettingBlock.GetSettingBlock("VOLT") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDCVoltage);
+                _suportedFunctions.Add(enumMeasurementType.eDCVolts);
             }
             if (_SettingBlock.GetSettingBlock("VOLT:AC") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeACVoltage);
+                _suportedFunctions.Add(enumMeasurementType.eACVolts);
             }
             if (_SettingBlock.GetSettingBlock("CURR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDCCurrent);
+                _suportedFunctions.Add(enumMeasurementType.eDCCurrent);
             }
             if (_SettingBlock.GetSettingBlock("CURR:AC") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeACCurrent);
+                _suportedFunctions.Add(enumMeasurementType.eACCurrent);
             }
             if (_SettingBlock.GetSettingBlock("PER") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypePeriod);
+                _suportedFunctions.Add(enumMeasurementType.ePeriod);
             }
             if (_SettingBlock.GetSettingBlock("FREQ") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeFrequency);
+                _suportedFunctions.Add(enumMeasurementType.eFrequency);
             }
             if (_SettingBlock.GetSettingBlock("RES") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeResistance2Wire);
+                _suportedFunctions.Add(enumMeasurementType.eOhms2W);
             }
             if (_SettingBlock.GetSettingBlock("FRES") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeResistance4Wire);
+                _suportedFunctions.Add(enumMeasurementType.eOhms4W);
             }
             if (_SettingBlock.GetSettingBlock("TEMP") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeTemparature);
+                _suportedFunctions.Add(enumMeasurementType.eTemp);
             }
             if (_SettingBlock.GetSettingBlock("TEMP2WRTD") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeTemperature2WireRTD);
+                _suportedFunctions.Add(enumMeasurementType.eTemp2WRTD);
             }
             if (_SettingBlock.GetSettingBlock("TEMP4WRTD") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeTemperature4WireRTD);
+                _suportedFunctions.Add(enumMeasurementType.eTemp4WRTD);
             }
             if (_SettingBlock.GetSettingBlock("TEMPTHERM") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeTemperature2WireTherm);
+                _suportedFunctions.Add(enumMeasurementType.eTempTherm);
             }
             if (_SettingBlock.GetSettingBlock("TEMP4WTHERM") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeTemperature4WireTherm);
+                _suportedFunctions.Add(enumMeasurementType.eTemp4WTherm);
             }
             if (_SettingBlock.GetSettingBlock("Read8Bit") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDigitalRead8);
+                _suportedFunctions.Add(enumMeasurementType.eRead8Bit);
             }
             if (_SettingBlock.GetSettingBlock("Write8Bit") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDigitalWrite8);
+                _suportedFunctions.Add(enumMeasurementType.eWrite8Bit);
             }
             if (_SettingBlock.GetSettingBlock("Totalize") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeTotalize);
+                _suportedFunctions.Add(enumMeasurementType.eTotalize);
             }
             if (_SettingBlock.GetSettingBlock("TotalizeReset") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeTotalizeReset);
+                _suportedFunctions.Add(enumMeasurementType.eTotalizeReset);
             }
             if (_SettingBlock.GetSettingBlock("DACWriteVolt") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDACWriteVolt);
+                _suportedFunctions.Add(enumMeasurementType.eDACWriteVolt);
             }
             if (_SettingBlock.GetSettingBlock("DACWriteCurr") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDACWriteCurr);
+                _suportedFunctions.Add(enumMeasurementType.eDACWriteCurr);
             }
             if (_SettingBlock.GetSettingBlock("DACReadVolt") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDACReadVolt);
+                _suportedFunctions.Add(enumMeasurementType.eDACReadVolt);
             }
             if (_SettingBlock.GetSettingBlock("DACReadCurr") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDACReadCurr);
+                _suportedFunctions.Add(enumMeasurementType.eDACReadCurr);
             }            
             if (_SettingBlock.GetSettingBlock("CAP") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeCapacitance);
+                _suportedFunctions.Add(enumMeasurementType.eCapacitance);
             }
             if (_SettingBlock.GetSettingBlock("DIOD") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeDiode);
+                _suportedFunctions.Add(enumMeasurementType.eDiode);
             }
             if (_SettingBlock.GetSettingBlock("DSTR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeTWDirectStrain);
+                _suportedFunctions.Add(enumMeasurementType.eDirectStrain);
             }
             if (_SettingBlock.GetSettingBlock("FDSTR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeFDirectStrain);
+                _suportedFunctions.Add(enumMeasurementType.eFDirectStrain);
             }
             if (_SettingBlock.GetSettingBlock("QBENSTR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeQBendingStrain);
+                _suportedFunctions.Add(enumMeasurementType.eQBendingStrain);
             }
             if (_SettingBlock.GetSettingBlock("HBENSTR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeHBendingStrain);
+                _suportedFunctions.Add(enumMeasurementType.eHBendingStrain);
             }
             if (_SettingBlock.GetSettingBlock("HPOISSTR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeHPoissonStrain);
+                _suportedFunctions.Add(enumMeasurementType.eHPoissonStrain);
             }
             if (_SettingBlock.GetSettingBlock("FBENSTR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeFBendingStrain);
+                _suportedFunctions.Add(enumMeasurementType.eFBendingStrain);
             }
             if (_SettingBlock.GetSettingBlock("FPOISSTR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeFPoissonStrain);
+                _suportedFunctions.Add(enumMeasurementType.eFPoissonStrain);
             }
             if (_SettingBlock.GetSettingBlock("FBENPOISSTR") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeFBenPoissonStrain);
+                _suportedFunctions.Add(enumMeasurementType.eFBenPoissonStrain);
             }
             // Computed channels are offered only when this DAQ970A-named block exists.
             if (_SettingBlock.GetSettingBlock("DAQ970A Computed Channels") != null)
             {
-                _suportedFunctions.Add(enumMeasurementType.enumMeasurementTypeComputedChannel);
+                _suportedFunctions.Add(enumMeasurementType.eBuiltInComputed);
             }
         }
 
@@ -708,8 +708,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
             switch (eType)
             {
-                case enumMeasurementType.enumMeasurementTypeDigitalWrite8:
-                case enumMeasurementType.enumMeasurementTypeDigitalRead8:
+                case enumMeasurementType.eWrite8Bit:
+                case enumMeasurementType.eRead8Bit:
                     {
                         // The property is read even in simulation, but the simulated branch below
                         // ignores it.
@@ -718,11 +718,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         {
                             if (isRead8Bit)
                             {
-                                type = enumMeasurementType.enumMeasurementTypeDigitalRead8;
+                                type = enumMeasurementType.eRead8Bit;
                             }
                             else
                             {
-                                type = enumMeasurementType.enumMeasurementTypeDigitalWrite8;
+                                type = enumMeasurementType.eWrite8Bit;
                             }
                             break;
                         }
@@ -730,58 +730,58 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         // A true DIGType means write. A false one means read.
                         if (bDigType)
                         {
-                            type = enumMeasurementType.enumMeasurementTypeDigitalWrite8;
+                            type = enumMeasurementType.eWrite8Bit;
                         }
                         else
                         {
-                            type = enumMeasurementType.enumMeasurementTypeDigitalRead8;
+                            type = enumMeasurementType.eRead8Bit;
                         }
                     }
                     break;
-                case enumMeasurementType.enumMeasurementTypeTotalize:
-                case enumMeasurementType.enumMeasurementTypeTotalizeReset:
+                case enumMeasurementType.eTotalize:
+                case enumMeasurementType.eTotalizeReset:
                     {
                         enumTotalizeType et = (enumTotalizeType)_PropertySetter.GetEnumProperty("TotalizeType", typeof(enumTotalizeType), _nChannelID);
                         // Any TotalizeType other than enumTotalize is reported as TotalizeReset.
-                        if (et == enumTotalizeType.enumTotalize)
+                        if (et == enumTotalizeType.eRead)
                         {
-                            type = enumMeasurementType.enumMeasurementTypeTotalize;
+                            type = enumMeasurementType.eTotalize;
                         }
                         else
                         {
-                            type = enumMeasurementType.enumMeasurementTypeTotalizeReset;
+                            type = enumMeasurementType.eTotalizeReset;
                         }
                     }
                     break;
-                case enumMeasurementType.enumMeasurementTypeDACWriteVolt:
-                case enumMeasurementType.enumMeasurementTypeDACWriteCurr:
+                case enumMeasurementType.eDACWriteVolt:
+                case enumMeasurementType.eDACWriteCurr:
                     {
                         enumDACWriteType et = (enumDACWriteType)_PropertySetter.GetEnumProperty("DACWriteType", typeof(enumDACWriteType), _nChannelID);
                         // Any DACWriteType other than enumDACWriteCurr is reported as
                         // DACWriteVolt.
-                        if (et == enumDACWriteType.enumDACWriteCurr)
+                        if (et == enumDACWriteType.eDacWriteCurr)
                         {
-                            type = enumMeasurementType.enumMeasurementTypeDACWriteCurr;
+                            type = enumMeasurementType.eDACWriteCurr;
                         }
                         else
                         {
-                            type = enumMeasurementType.enumMeasurementTypeDACWriteVolt;
+                            type = enumMeasurementType.eDACWriteVolt;
                         }
                     }
                     break;
-                case enumMeasurementType.enumMeasurementTypeDACReadVolt:
-                case enumMeasurementType.enumMeasurementTypeDACReadCurr:
+                case enumMeasurementType.eDACReadVolt:
+                case enumMeasurementType.eDACReadCurr:
                     {
                         // DAC read channels take the setting from the channel two ids below. For
                         // example, channel 1003 reads the DACWriteType of 1001.
                         enumDACWriteType et = (enumDACWriteType)_PropertySetter.GetEnumProperty("DACWriteType", typeof(enumDACWriteType), _nChannelID - 2);
-                        if (et == enumDACWriteType.enumDACWriteCurr)
+                        if (et == enumDACWriteType.eDacWriteCurr)
                         {
-                            type = enumMeasurementType.enumMeasurementTypeDACReadVolt;
+                            type = enumMeasurementType.eDACReadVolt;
                         }
                         else
                         {
-                            type = enumMeasurementType.enumMeasurementTypeDACReadCurr;
+                            type = enumMeasurementType.eDACReadCurr;
                         }
                     }
                     break;
@@ -801,21 +801,21 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             enumTemProbeType et = (enumTemProbeType)_PropertySetter.GetEnumProperty("TempProbe", typeof(enumTemProbeType), _nChannelID);
             switch (et)
             {
-                case enumTemProbeType.enumTemRTD2W:
-                    type = enumMeasurementType.enumMeasurementTypeTemperature2WireRTD;
+                case enumTemProbeType.eRTD:
+                    type = enumMeasurementType.eTemp2WRTD;
                     break;                
-                case enumTemProbeType.enumTemRTD4W:
-                    type = enumMeasurementType.enumMeasurementTypeTemperature4WireRTD;
+                case enumTemProbeType.eFRTD:
+                    type = enumMeasurementType.eTemp4WRTD;
                     break;
-                case enumTemProbeType.enumTemTherm:
-                    type = enumMeasurementType.enumMeasurementTypeTemperature2WireTherm;
+                case enumTemProbeType.eTHER:
+                    type = enumMeasurementType.eTempTherm;
                     break;
-                case enumTemProbeType.enumTemTherm4W:
-                    type = enumMeasurementType.enumMeasurementTypeTemperature4WireTherm;
+                case enumTemProbeType.eFTHER:
+                    type = enumMeasurementType.eTemp4WTherm;
                     break;
-                case enumTemProbeType.enumTemRTD:
-                case enumTemProbeType.enumTemOtherTCPs:
-                    type = enumMeasurementType.enumMeasurementTypeTemparature;
+                case enumTemProbeType.eTC:
+                case enumTemProbeType.eDEF:
+                    type = enumMeasurementType.eTemp;
                     break;
             }
             return type;

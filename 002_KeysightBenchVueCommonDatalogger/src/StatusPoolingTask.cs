@@ -78,7 +78,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 Trace.WriteLine(comEx.ToString());
                 if (_IoObject.IsDeviceOpened)
                 {
-                    RaiseHWStatusEvent(HWStatus.LostCommunication);
+                    RaiseHWStatusEvent(HWStatus.HardwareDisconnected);
                 }
             }
             catch (Exception ex)
@@ -86,7 +86,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 Trace.WriteLine(ex.ToString());
                 if (_IoObject.IsDeviceOpened)
                 {
-                    RaiseHWStatusEvent(HWStatus.LostCommunication);
+                    RaiseHWStatusEvent(HWStatus.HardwareDisconnected);
                 }
             }
         }
@@ -140,7 +140,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 						}
 						else
 						{
-							RaiseHWStatusEvent(HWStatus.Timeout);
+							RaiseHWStatusEvent(HWStatus.HardwareDisconnected);
 							break;
 						}
                     }
@@ -148,7 +148,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 					{
                         if (_IoObject.IsDeviceOpened)
                         {
-                            RaiseHWStatusEvent(HWStatus.LostCommunication);
+                            RaiseHWStatusEvent(HWStatus.HardwareDisconnected);
                         }
                         break;
 					}
@@ -158,7 +158,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     Trace.WriteLine(ex.ToString());
                     if (_IoObject != null && _IoObject.IsDeviceOpened)
                     {
-                        RaiseHWStatusEvent(HWStatus.LostCommunication);
+                        RaiseHWStatusEvent(HWStatus.HardwareDisconnected);
                     }
                     break;
                 }

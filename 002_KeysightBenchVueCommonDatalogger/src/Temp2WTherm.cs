@@ -1,9 +1,5 @@
 using Keysight.BenchVue.Common.GenericProxy.XMLProxy;
 using Keysight.BenchVue.Common.TypeSystem.DAQ;
-using Keysight.BenchVue.Common.GenericProxy.PropertyTool;
-using Keysight.BenchVue.Common.DAQProxy.ModelConfiguration;
-using Keysight.BenchVue.Common.DAQProxy;
-using Keysight.BenchVue.Common.DAQProxy.Utility;
 
 
 namespace Keysight.BenchVue.Common.DataloggerProxy
@@ -22,7 +18,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.TEMP2W_THERM; }
+            get { return enumMeasurementType.eTempTherm; }
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public override enumMeasurementType MeasurementType
         {
-            get { return enumMeasurementType.TEMP4W_THERM; }
+            get { return enumMeasurementType.eTemp4WTherm; }
         }
     }
 }

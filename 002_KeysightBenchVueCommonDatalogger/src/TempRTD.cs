@@ -1,8 +1,5 @@
 using Keysight.BenchVue.Common.GenericProxy.XMLProxy;
 using Keysight.BenchVue.Common.TypeSystem.DAQ;
-using Keysight.BenchVue.Common.GenericProxy.PropertyTool;
-using Keysight.BenchVue.Common.DAQProxy.ModelConfiguration;
-using Keysight.BenchVue.Common.DAQProxy;
 
 namespace Keysight.BenchVue.Common.DataloggerProxy
 {

@@ -11,6 +11,20 @@ namespace Keysight.BenchVue.Common
         public BenchVueException(string message) : base(message)
         {
         }
+
+        public BenchVueException(Exception inner) : this(inner, inner is BenchVueException ? ((BenchVueException)inner).ErrorCode : 0)
+        {
+        }
+
+        public BenchVueException(Exception inner, int errorCode) : base(inner.Message, inner)
+        {
+            ErrorCode = errorCode;
+        }
+
+        /// <summary>
+        /// The error number, for an instrument error the instrument's own (for example -221).
+        /// </summary>
+        public int ErrorCode { get; private set; }
     }
 
     /// <summary>
@@ -53,12 +67,20 @@ namespace Keysight.BenchVue.Common
             get { return Path.Combine(Constant.LocalApplicationDataForApp("Logs"), "BenchVue.log"); }
         }
 
-        public void Log(string message)
+        /// <summary>
+        /// Writes the message followed by the arguments, separated by spaces.
+        /// </summary>
+        public void Log(string message, params object[] args)
         {
             lock (sync)
             {
-                File.AppendAllText(Filename, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + message + Environment.NewLine);
+                File.AppendAllText(Filename, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + message + string.Join(" ", args) + Environment.NewLine);
             }
+        }
+
+        public void LogError(string message)
+        {
+            Log("ERROR ", message);
         }
     }
 

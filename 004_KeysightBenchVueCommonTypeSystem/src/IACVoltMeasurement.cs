@@ -1,0 +1,9 @@
+namespace Keysight.BenchVue.Common.TypeSystem.DAQ
+{
+    /// <summary>
+    /// AC voltage channel.
+    /// </summary>
+    public interface IACVoltMeasurement : IACMeasurement
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Keysight.BenchVue.Common.TypeSystem.DAQ
+{
+    /// <summary>
+    /// DC current channel.
+    /// </summary>
+    public interface IDCCurrentMeasurement : INPLCMeasurement
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Keysight.BenchVue.Common.TypeSystem.DAQ
+{
+    /// <summary>
+    /// Two-wire resistance channel.
+    /// </summary>
+    public interface IOhms2wMeasurement : IOhmMeasurement
+    {
+    }
+}
