@@ -2,10 +2,11 @@
 // (namespace Keysight.BenchVue.Common.GenericProxy.XMLProxy): the model definitions are read from
 // the data file DAQScpiMap.xml into a tree of blocks and properties.
 //
-// File format: <Models> holds one <Block Name="model" Models="other names"> per instrument model.
-// A <Block> has Name, optional BlockType, <Property Name Command Query Default> children and child
-// blocks. A child block named "*" stands for every child name not written out (for example the
-// channels of a module), so one channel template serves all of them.
+// File format: <Models> holds one <Block Name="model" Models="other names"> per instrument model
+// and <Template Name> elements. A <Block> has Name, optional BlockType, <Property Name Command
+// Query Default> children and child blocks; Use="template" copies a template's content into it. A
+// child block named "*" stands for every child name not written out (for example the channels of a
+// module).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -84,25 +85,33 @@ namespace Keysight.BenchVue.Common.GenericProxy.XMLProxy
             target._properties.AddRange(_properties);
         }
 
-        internal static void Read(XElement element, SettingBlock block)
+        /// <summary>
+        /// Fills the block from the element: first the content of the template its Use attribute
+        /// names, then its own properties and child blocks.
+        /// </summary>
+        internal static void Read(XElement element, SettingBlock block, IDictionary<string, XElement> templates)
         {
             block.Name = (string)element.Attribute("Name");
             block.BlockType = (string)element.Attribute("BlockType") ?? "";
-            foreach (XElement property in element.Elements("Property"))
+            string use = (string)element.Attribute("Use");
+            foreach (XElement source in use == null ? new[] { element } : new[] { templates[use], element })
             {
-                block._properties.Add(new SettingProperty
+                foreach (XElement property in source.Elements("Property"))
                 {
-                    Name = (string)property.Attribute("Name"),
-                    CommandString = (string)property.Attribute("Command") ?? "",
-                    QueryString = (string)property.Attribute("Query") ?? "",
-                    DefaultValue = (string)property.Attribute("Default") ?? ""
-                });
-            }
-            foreach (XElement child in element.Elements("Block"))
-            {
-                var childBlock = new SettingBlock();
-                Read(child, childBlock);
-                block._blocks.Add(childBlock);
+                    block._properties.Add(new SettingProperty
+                    {
+                        Name = (string)property.Attribute("Name"),
+                        CommandString = (string)property.Attribute("Command") ?? "",
+                        QueryString = (string)property.Attribute("Query") ?? "",
+                        DefaultValue = (string)property.Attribute("Default") ?? ""
+                    });
+                }
+                foreach (XElement child in source.Elements("Block"))
+                {
+                    var childBlock = new SettingBlock();
+                    Read(child, childBlock, templates);
+                    block._blocks.Add(childBlock);
+                }
             }
         }
     }
@@ -139,12 +148,13 @@ namespace Keysight.BenchVue.Common.GenericProxy.XMLProxy
                 InstStaticData data;
                 if (!_models.TryGetValue(modelNo, out data))
                 {
-                    XElement model = XDocument.Load(DataFilePath()).Root.Elements("Block").FirstOrDefault(e =>
+                    XElement root = XDocument.Load(DataFilePath()).Root;
+                    XElement model = root.Elements("Block").FirstOrDefault(e =>
                         ((string)e.Attribute("Name") + " " + (string)e.Attribute("Models")).Split(' ').Contains(modelNo));
                     if (model != null)
                     {
                         data = new InstStaticData();
-                        SettingBlock.Read(model, data);
+                        SettingBlock.Read(model, data, root.Elements("Template").ToDictionary(t => (string)t.Attribute("Name")));
                         data.Name = modelNo;
                     }
                     _models[modelNo] = data;
