@@ -32,7 +32,7 @@ public class DAQInstrument : IDisposable
     readonly Dictionary<string, string> _defaults = new Dictionary<string, string>();
     readonly List<Regex> _commands = new List<Regex>();
     readonly Queue<string> _errors = new Queue<string>();
-    readonly List<string> _memory = new List<string>();
+    readonly List<Tuple<double, string, double, int, int>> _memory = new List<Tuple<double, string, double, int, int>>();
     readonly List<TcpClient> _clients = new List<TcpClient>();
     List<int> _scanList = new List<int>();
     TcpListener _listener;
@@ -47,6 +47,8 @@ public class DAQInstrument : IDisposable
         _model = model;
         _modules = modules;
         _readings = readings;
+        // Settings the proxy sends as literal SCPI rather than through the data file.
+        _commands.Add(new Regex(@"^(FORM:READ:(ALAR|CHAN|TIME|UNIT|TIME:TYPE)|MMEM:LOG:ENAB)$"));
         foreach (XElement property in XDocument.Load(dataFile).Descendants("Property"))
         {
             string query = Header((string)property.Attribute("Query"));
@@ -341,10 +343,10 @@ public class DAQInstrument : IDisposable
     }
 
     /// <summary>
-    /// One reading in the fields FORM:READ asks for: value[ unit], time, channel, alarm (1 below
-    /// the lower limit, 2 above the upper one).
+    /// One reading: value, unit, time, channel and alarm (1 below the lower limit, 2 above the
+    /// upper one).
     /// </summary>
-    string Reading(int channel, double time)
+    Tuple<double, string, double, int, int> Reading(int channel, double time)
     {
         double value;
         _readings.TryGetValue(channel, out value);
@@ -356,10 +358,18 @@ public class DAQInstrument : IDisposable
         }
         int alarm = IsOn("CALC:LIM:LOW:STAT", channel) && value < Number("CALC:LIM:LOW", channel, 0) ? 1
             : IsOn("CALC:LIM:UPP:STAT", channel) && value > Number("CALC:LIM:UPP", channel, 0) ? 2 : 0;
-        var fields = new List<string> { value.ToString("+0.00000000E+00;-0.00000000E+00", Inv) + (IsOn("FORM:READ:UNIT", 0) ? " " + unit : "") };
-        if (IsOn("FORM:READ:TIME", 0)) fields.Add(time.ToString("0.000", Inv));
-        if (IsOn("FORM:READ:CHAN", 0)) fields.Add(channel.ToString(Inv));
-        if (IsOn("FORM:READ:ALAR", 0)) fields.Add(alarm.ToString(Inv));
+        return Tuple.Create(value, unit, time, channel, alarm);
+    }
+
+    /// <summary>
+    /// A reading in the fields FORM:READ asks for: value[ unit], time, channel, alarm.
+    /// </summary>
+    string Format(Tuple<double, string, double, int, int> reading)
+    {
+        var fields = new List<string> { reading.Item1.ToString("+0.00000000E+00;-0.00000000E+00", Inv) + (IsOn("FORM:READ:UNIT", 0) ? " " + reading.Item2 : "") };
+        if (IsOn("FORM:READ:TIME", 0)) fields.Add(reading.Item3.ToString("0.000", Inv));
+        if (IsOn("FORM:READ:CHAN", 0)) fields.Add(reading.Item4.ToString(Inv));
+        if (IsOn("FORM:READ:ALAR", 0)) fields.Add(reading.Item5.ToString(Inv));
         return string.Join(",", fields);
     }
 
@@ -385,7 +395,7 @@ public class DAQInstrument : IDisposable
     string Read(int count)
     {
         count = Math.Min(count, _memory.Count);
-        string data = string.Join(",", _memory.Take(count));
+        string data = string.Join(",", _memory.Take(count).Select(Format));
         _memory.RemoveRange(0, count);
         string length = data.Length.ToString(Inv);
         return "#" + length.Length + length + data;
