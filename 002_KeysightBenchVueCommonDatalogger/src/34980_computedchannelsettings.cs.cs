@@ -400,11 +400,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                                 }
                             }
                         }
-                        //inverse: 1/(@101)
+                        //inverse: 1/(@101); the operand is added by the "@" branch above
                         else if (st.StartsWith("1/") == true)
                         {
                             _computedExpression = enumComputedExpression.eFRACTION;
-                            _argsList.Add(st.Substring(3));
                         }
                         else //normal calculation
                         {

@@ -222,10 +222,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         // slot 3 and is sent; 901 has slot 9 and is skipped.
                         if ((value[i] / this._ChannelFormat_ID_Base) < 9)
                         {
-                            // The comma is added by position, not by how many items were written.
-                            // If the first entry is filtered out, the next kept channel still gets
-                            // a leading comma.
-                            if (i >= 1)
+                            // A comma goes before every channel but the first one written.
+                            if (builder.Length > 0)
                             {
                                 builder.Append("," + value[i]);
                             }
@@ -891,9 +889,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
                 if (oSettingBlock.GetSettingBlock(Name) == null)
                 {
-                    // Unlike index, this uses slotNo-1, which after compaction may refer to
-                    // another module's entry.
-                    _Modules[(slotNo - 1)] = null;
+                    _Modules[index] = null;
                     return retCode;
                 }
 
@@ -1304,10 +1300,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 int count = 0;
                 foreach (ModuleSettings setting in this.Modules)
                 {
-                    // This filter differs from the one in the list builder. It excludes computed
-                    // channels but not DAQM909A or digital modules, so a mismatch between the two
-                    // can misalign the counts.
-                    if (setting != null && setting.ModuleType != enumModuleType.eBuiltInComputedModule && setting.ModuleName != "34907A" && setting.ModuleType != enumModuleType.eInactive && setting.ModuleName != "DAQM907A" && setting.ModuleName != "34952A" && setting.ModuleName != "SCD")
+                    // The same filter as in the list builder, so the counts stay aligned.
+                    if (setting != null && setting.ModuleType != enumModuleType.eBuiltInComputedModule && setting.ModuleName != "34907A" && setting.ModuleName != "DAQM907A" && setting.ModuleType != enumModuleType.eInactive && setting.ModuleName != "DAQM909A" && setting.ModuleName != "34952A" && setting.ModuleType != enumModuleType.eDigitizerModule && setting.ModuleName != "SCD")
                     {
                         if (setting.ModuleType == enumModuleType.eScanModule)
                         {
@@ -1423,7 +1417,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 {
                     // Modules without relay odometers are skipped. Visible channels come first,
                     // then hidden channels, which is the order UploadOdoCount relies on.
-                    if (setting != null && setting.ModuleName != "34907A" && setting.ModuleName != "DAQM907A" && setting.ModuleType != enumModuleType.eInactive && setting.ModuleName != "DAQM909A" && setting.ModuleName != "34952A" && setting.ModuleType != enumModuleType.eDigitizerModule && setting.ModuleName != "SCD")
+                    if (setting != null && setting.ModuleType != enumModuleType.eBuiltInComputedModule && setting.ModuleName != "34907A" && setting.ModuleName != "DAQM907A" && setting.ModuleType != enumModuleType.eInactive && setting.ModuleName != "DAQM909A" && setting.ModuleName != "34952A" && setting.ModuleType != enumModuleType.eDigitizerModule && setting.ModuleName != "SCD")
                     {
                         foreach (IChannelSettings channelSettings in setting.Channels)
                         {

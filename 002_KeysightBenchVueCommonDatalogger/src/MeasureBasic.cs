@@ -5,12 +5,9 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
     internal class BuiltInComputed : BasicMeasurement, IBuiltInComputed
     {
-        /// <summary>
-        /// oChannel is not stored in _owner here, unlike the sibling classes, and the block name is
-        /// "Read8Bit".
-        /// </summary>
-        public BuiltInComputed(IScanChannelSettings oChannel, Device IoObject, SettingBlock parentBlock) : base(IoObject, parentBlock, "Read8Bit")
+        public BuiltInComputed(IScanChannelSettings oChannel, Device IoObject, SettingBlock parentBlock) : base(IoObject, parentBlock, "DAQ970A Computed Channels")
         {
+            this._owner = oChannel;
         }
 
         override public enumMeasurementType MeasurementType

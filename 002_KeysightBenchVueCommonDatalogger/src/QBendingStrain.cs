@@ -5,7 +5,7 @@ using Keysight.BenchVue.Common.TypeSystem.DAQ;
 namespace Keysight.BenchVue.Common.DataloggerProxy
 {
     /// <summary>
-    /// Bending strain measurement on the "FBENSTR" block; all bridge settings come from
+    /// Quarter-bridge bending strain measurement on the "QBENSTR" block; all bridge settings come from
     /// BridgeStrain.
     /// </summary>
     internal class QBendingStrain : BridgeStrain, IQBendingStrainMeasurement
@@ -15,7 +15,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         /// construction cannot read the channel number through _owner yet.
         /// </summary>
         public QBendingStrain(IScanChannelSettings oChannel, Device IoObject, SettingBlock parentBlock)
-            : base(IoObject, parentBlock, "FBENSTR")
+            : base(IoObject, parentBlock, "QBENSTR")
         {
             _owner = oChannel;
         }

@@ -777,11 +777,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         enumDACWriteType et = (enumDACWriteType)_PropertySetter.GetEnumProperty("DACWriteType", typeof(enumDACWriteType), _nChannelID - 2);
                         if (et == enumDACWriteType.eDacWriteCurr)
                         {
-                            type = enumMeasurementType.eDACReadVolt;
+                            type = enumMeasurementType.eDACReadCurr;
                         }
                         else
                         {
-                            type = enumMeasurementType.eDACReadCurr;
+                            type = enumMeasurementType.eDACReadVolt;
                         }
                     }
                     break;

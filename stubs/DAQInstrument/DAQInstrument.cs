@@ -4,7 +4,10 @@
 // unset one with the default in DAQScpiMap.xml, whose commands are its vocabulary; anything else
 // is error -113), keeps the scan list, runs a scan on INIT / *TRG with one reading per scanned
 // channel taken from the values given at start, and answers DATA:POIN?, R?, *STB?, the operation
-// status registers, SYST:ERR?, *CLS and *RST.
+// status registers, SYST:ERR?, *CLS and *RST. It also keeps relay closures and their cycle counts,
+// alarm sources and the alarm queue, stored states, the monitor channel, calibration dates, the
+// 34952A's digital ports, and digitizer records (each sample is the channel's value plus its
+// index). Replies go out one byte per character (ISO-8859-1), so binary blocks pass unchanged.
 //
 // Start: mono DAQInstrument.exe --model DAQ970A --port 5025 --module 1=DAQM901A --reading 101=1.5
 using System;
@@ -23,6 +26,7 @@ public class DAQInstrument : IDisposable
 {
     const int SettingChangeBits = (1 << 8) | (1 << 13);
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+    static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
 
     readonly object _sync = new object();
     readonly string _model;
@@ -34,6 +38,16 @@ public class DAQInstrument : IDisposable
     readonly Queue<string> _errors = new Queue<string>();
     readonly List<Tuple<double, string, double, int, int>> _memory = new List<Tuple<double, string, double, int, int>>();
     readonly List<TcpClient> _clients = new List<TcpClient>();
+    readonly Dictionary<int, int> _alarmOf = new Dictionary<int, int>();
+    readonly Queue<string> _alarmQueue = new Queue<string>();
+    readonly Dictionary<int, int> _relayCycles = new Dictionary<int, int>();
+    readonly Dictionary<int, string> _stateNames = new Dictionary<int, string>();
+    readonly Dictionary<int, Dictionary<string, string>> _states = new Dictionary<int, Dictionary<string, string>>();
+    readonly Dictionary<string, DateTime> _calibrated = new Dictionary<string, DateTime>();
+    readonly HashSet<int> _digitizerChannels = new HashSet<int>();
+    bool _digitizing;
+    DateTime _digitizeStart;
+    int _scdChannel;
     List<int> _scanList = new List<int>();
     TcpListener _listener;
     int _operEvent, _operEnable, _sweeps;
@@ -47,8 +61,23 @@ public class DAQInstrument : IDisposable
         _model = model;
         _modules = modules;
         _readings = readings;
-        // Settings the proxy sends as literal SCPI rather than through the data file.
-        _commands.Add(new Regex(@"^(FORM:READ:(ALAR|CHAN|TIME|UNIT|TIME:TYPE)|MMEM:LOG:ENAB)$"));
+        // Settings the proxy sends as literal SCPI rather than through the data file, with the
+        // defaults of their queries.
+        _commands.Add(new Regex(@"^(FORM:READ:(ALAR|CHAN|TIME|UNIT|TIME:TYPE)|MMEM:LOG:ENAB|DISP|SYST:DATE|SYST:TIME|OUTP:ALAR:(MODE|SLOP)|ZERO:AUTO|STRAIN:UNSTRAINED)$"));
+        foreach (string[] query in new[] { new[] { "DISP?", "1" }, new[] { "OUTP:ALAR:MODE?", "LATC" }, new[] { "OUTP:ALAR:SLOP?", "NEG" }, new[] { "ZERO:AUTO?", "1" }, new[] { "STRAIN:UNSTRAINED?", "0" }, new[] { "MMEM:LOG:ENAB?", "0" } })
+        {
+            _defaults[query[0]] = query[1];
+        }
+        _calibrated["DMM"] = DateTime.Now;
+        // The 34952A multifunction module: digital ports 1 to 4, a totalizer on 5, DACs on 6 and 7.
+        foreach (KeyValuePair<int, string> module in modules.Where(m => m.Value == "34952A"))
+        {
+            int first = module.Key * (Is34980 ? 1000 : 100);
+            for (int n = 1; n <= 7; n++)
+            {
+                _settings["FUNC|" + (first + n)] = n <= 4 ? "DIG" : n == 5 ? "TOT" : "DAC:OUTP";
+            }
+        }
         foreach (XElement property in XDocument.Load(dataFile).Descendants("Property"))
         {
             string query = Header((string)property.Attribute("Query"));
@@ -155,8 +184,8 @@ public class DAQInstrument : IDisposable
     {
         try
         {
-            var reader = new StreamReader(client.GetStream(), Encoding.ASCII);
-            var writer = new StreamWriter(client.GetStream(), Encoding.ASCII) { NewLine = "\n", AutoFlush = true };
+            var reader = new StreamReader(client.GetStream(), Latin1);
+            var writer = new StreamWriter(client.GetStream(), Latin1) { NewLine = "\n", AutoFlush = true };
             for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
             {
                 string reply = Handle(line);
@@ -185,16 +214,52 @@ public class DAQInstrument : IDisposable
         {
             return null;
         }
-        string header = Header(line);
-        string args = line.Substring(Math.Min(line.Length, header.Length)).Trim();
+        string header = Header(line).TrimEnd(',');
+        string args = line.Substring(Math.Min(line.Length, Header(line).Length)).Trim();
         List<int> channels = Channels(ref args);
+        string[] fields = args.Split(',').Select(a => a.Trim()).ToArray();
+        Match alarm = Regex.Match(header, @"^OUTP:ALAR(\d):SOUR(\??)$");
+        if (alarm.Success)
+        {
+            int number = int.Parse(alarm.Groups[1].Value, Inv);
+            if (alarm.Groups[2].Value.Length > 0)
+            {
+                return "(@" + string.Join(",", _alarmOf.Where(a => a.Value == number).Select(a => a.Key).OrderBy(c => c)) + ")";
+            }
+            channels.ForEach(c => _alarmOf[c] = number);
+            return Changed();
+        }
+        if (header.StartsWith("ACQ:") && header != "ACQ:FUNC?")
+        {
+            _scdChannel = channels.FirstOrDefault();
+            return Changed();
+        }
         switch (header)
         {
             case "*IDN?": return "Stand-in," + _model + ",0,1.0";
             case "*OPC?": return "1";
             case "*STB?": return (((_operEvent & _operEnable) != 0 ? 128 : 0) | (_errors.Count > 0 ? 4 : 0)).ToString(Inv);
-            case "*CLS": _errors.Clear(); _operEvent = 0; return null;
-            case "*RST": _settings.Clear(); _scanList.Clear(); _running = false; return null;
+            case "*CLS": _errors.Clear(); _alarmQueue.Clear(); _operEvent = 0; return null;
+            case "*RST":
+            case "SYSTEM:PRESET": _settings.Clear(); _scanList.Clear(); _running = false; return null;
+            case "*SAV": _states[int.Parse(args, Inv)] = new Dictionary<string, string>(_settings); return null;
+            case "*RCL":
+                {
+                    Dictionary<string, string> state;
+                    if (!_states.TryGetValue(int.Parse(args, Inv), out state))
+                    {
+                        return Error(-221, "Settings conflict");
+                    }
+                    _settings.Clear();
+                    foreach (KeyValuePair<string, string> setting in state)
+                    {
+                        _settings.Add(setting.Key, setting.Value);
+                    }
+                    return Changed();
+                }
+            case "MEM:STAT:NAME": _stateNames[int.Parse(fields[0], Inv)] = fields[1].Trim('"'); return null;
+            case "MEM:STAT:NAME?": { string name; return "\"" + (_stateNames.TryGetValue(int.Parse(args, Inv), out name) ? name : "") + "\""; }
+            case "MEM:STAT:VAL?": return _states.ContainsKey(int.Parse(args, Inv)) ? "1" : "0";
             case "SYST:ERR?": return _errors.Count > 0 ? _errors.Dequeue() : "+0,\"No error\"";
             case "SYST:LOC": return null;
             case "SYST:CTYP?":
@@ -204,22 +269,77 @@ public class DAQInstrument : IDisposable
                     return "Stand-in," + (_modules.TryGetValue(slot, out module) ? module : "0") + ",0,1.0";
                 }
             case "ACQ?": return _model.StartsWith("DAQ97") ? "VOLT" : Error(-113, "Undefined header");
+            case "ACQ:FUNC?":
+            case "DIAG:LAST:INIT:CONF?": return "(@" + (_scdChannel == 0 ? "" : _scdChannel.ToString(Inv)) + ")";
             case "SYSTEM:PERSONA:MODEL:DEFAULT?":
             case "SYSTEM:PERSONA:MODEL?": return _model;
-            case "MMEM:LOG:ENAB?": return "0";
+            case "SYST:DATE?": return Setting("SYST:DATE", 0) ?? DateTime.Now.ToString("yyyy,M,d", Inv);
+            case "SYST:TIME?": return Setting("SYST:TIME", 0) ?? DateTime.Now.ToString("H,m,ss.fff", Inv);
+            case "SYST:ACAL?": _calibrated[args] = DateTime.Now; return "0";
+            case "CAL:DATE?":
+            case "SYST:ACAL:DATE?": return Calibrated(args).ToString("yyyy,M,d", Inv);
+            case "CAL:TIME?":
+            case "SYST:ACAL:TIME?": return Calibrated(args).ToString("H,m,ss.fff", Inv);
+            case "CAL:TEMP?":
+            case "SYST:ACAL:TEMP?": return "+2.30000000E+01";
+            case "HCOPY:SDUMP:DATA?": return Block(Screen());
+            case "SYST:ALAR?": return _alarmQueue.Count > 0 ? _alarmQueue.Dequeue() : "+0.00000000E+00,0000,0,0,0,0,0.000,0,0,0";
+            case "OUTP:ALAR:CLE:ALL": return null;
             case "ROUT:SCAN": _scanList = channels; return Changed();
             case "ROUT:SCAN?": return "(@" + string.Join(",", _scanList) + ")";
+            case "ROUT:CLOS":
+            case "ROUT:OPEN":
+                foreach (int channel in channels)
+                {
+                    string closed = header == "ROUT:CLOS" ? "1" : "0";
+                    if ((Setting("ROUT:CLOS", channel) ?? "0") != closed)
+                    {
+                        int cycles;
+                        _relayCycles.TryGetValue(channel, out cycles);
+                        _relayCycles[channel] = cycles + 1;
+                    }
+                    _settings["ROUT:CLOS|" + channel] = closed;
+                }
+                return Changed();
+            case "DIAG:REL:CYCL?": return string.Join(",", channels.Select(c => { int n; _relayCycles.TryGetValue(c, out n); return n.ToString(Inv); }));
+            case "DIAG:DMM:CYCL?": return _sweeps.ToString(Inv);
+            case "ROUT:MON": _settings["ROUT:MON|0"] = "(@" + string.Join(",", channels) + ")"; return Changed();
+            case "ROUT:MON:DATA?":
+                {
+                    int channel = Channels(Setting("ROUT:MON", 0) ?? "").FirstOrDefault();
+                    var reading = Reading(channel, 0);
+                    return reading.Item1.ToString("+0.00000000E+00;-0.00000000E+00", Inv) + (Is34980 ? " " + reading.Item2 : "");
+                }
+            case "STRAIN:UNSTRAINED:IMMEDIATE": channels.ForEach(c => _settings["STRAIN:UNSTRAINED|" + c] = Value(c).ToString(Inv)); return null;
+            case "CONF:DIG:DIR": channels.ForEach(c => _settings["SOUR:DIG:STAT|" + c] = fields[0] == "INP" ? "0" : "1"); return Changed();
+            case "SOUR:DIG:DATA":
+            case "SOUR:DIG:DATA:BYTE": channels.ForEach(c => { _settings["SOUR:DIG:STAT|" + c] = "1"; _settings["SOUR:DIG:DATA|" + c] = fields[0]; }); return Changed();
+            case "DIG:DATA?":
+            case "DIG:DATA:BYTE?": return string.Join(",", channels.Select(c => ((long)Value(c)).ToString(Inv)));
+            case "DIG:CHAN:STAT":
+                {
+                    int channel = int.Parse(fields[2], Inv);
+                    if (fields[1] == "1") _digitizerChannels.Add(channel); else _digitizerChannels.Remove(channel);
+                    return Changed();
+                }
+            case "DIG:CHAN:STAT?": return "#3,1," + string.Join(",", _digitizerChannels.OrderBy(c => c));
+            case "INIT:DIG": _digitizing = true; _digitizeStart = DateTime.Now; return null;
+            case "ABOR:DIG": _digitizing = false; return null;
+            case "DIG:REC?": return string.Join(",", channels.Select(c => _digitizeStart == default(DateTime) ? "0" : Setting("DIG:TRIG:COUN", c) ?? "1"));
+            case "DIG:TRIG:TIME?": return Time(_digitizeStart.AddSeconds(int.Parse(fields[0], Inv) - 1));
+            case "FETCH3:DATA?": return Samples(channels[0], int.Parse(fields[1], Inv), int.Parse(fields[2], Inv), 4);
+            case "FETCH:DATA?": return Samples(_scdChannel, int.Parse(fields[0], Inv), int.Parse(fields[1], Inv), 8);
+            case "SYST:TIME:SCD?":
+            case "SYST:TIME:SCAN?": return _scanStart == DateTime.MinValue ? "0000,0,0,0,0,0" : Time(_scanStart);
             case "STAT:OPER:ENAB": _operEnable = int.Parse(args, Inv); return null;
             case "STAT:OPER:ENAB?": return _operEnable.ToString(Inv);
             case "STAT:OPER:EVEN?": { int e = _operEvent; _operEvent = 0; return e.ToString(Inv); }
-            case "STAT:OPER:COND?": return ((_running ? 16 : 0) | (_running && Setting("TRIG:SOUR", 0) == "BUS" ? 32 : 0)).ToString(Inv);
+            case "STAT:OPER:COND?": return ((_running ? 16 : 0) | (_running && Setting("TRIG:SOUR", 0) == "BUS" ? 32 : 0) | (_digitizing ? 4 : 0)).ToString(Inv);
             case "INIT": _running = true; _sweeps = 0; _memory.Clear(); _scanStart = DateTime.Now; Advance(); return null;
             case "ABOR": _running = false; return null;
             case "*TRG": if (_running && Setting("TRIG:SOUR", 0) == "BUS") { Sweep(); } return null;
             case "DATA:POIN?": return _memory.Count.ToString(Inv);
             case "R?": return Read(args.Length == 0 ? _memory.Count : int.Parse(args, Inv));
-            case "SYST:TIME:SCAN?":
-                return _scanStart == DateTime.MinValue ? "0000,0,0,0,0,0" : _scanStart.ToString("yyyy,M,d,H,m,", Inv) + (_scanStart.Second + _scanStart.Millisecond / 1000.0).ToString("0.000", Inv);
         }
         if (header.EndsWith("?"))
         {
@@ -235,6 +355,7 @@ public class DAQInstrument : IDisposable
             return Error(-113, "Undefined header");
         }
         string value = args.TrimEnd(',', ' ').Trim('"');
+        value = value.ToUpperInvariant() == "ON" ? "1" : value.ToUpperInvariant() == "OFF" ? "0" : value;
         foreach (int channel in channels.Count == 0 ? new List<int> { 0 } : channels)
         {
             _settings[header + "|" + channel] = value;
@@ -244,6 +365,61 @@ public class DAQInstrument : IDisposable
             }
         }
         return Changed();
+    }
+
+    DateTime Calibrated(string slot)
+    {
+        DateTime time;
+        return _calibrated.TryGetValue(slot.Length == 0 ? "DMM" : slot, out time) ? time : _calibrated["DMM"];
+    }
+
+    static string Time(DateTime time)
+    {
+        return time.ToString("yyyy,M,d,H,m,", Inv) + (time.Second + time.Millisecond / 1000.0).ToString("0.000", Inv);
+    }
+
+    double Value(int channel)
+    {
+        double value;
+        _readings.TryGetValue(channel, out value);
+        return value;
+    }
+
+    /// <summary>
+    /// Samples first to last of a digitized record as 4-byte floats or 8-byte doubles.
+    /// </summary>
+    string Samples(int channel, int first, int last, int size)
+    {
+        var data = new List<byte>();
+        for (int i = first; i <= last; i++)
+        {
+            data.AddRange(size == 4 ? BitConverter.GetBytes((float)(Value(channel) + i)) : BitConverter.GetBytes(Value(channel) + i));
+        }
+        return Block(data.ToArray());
+    }
+
+    /// <summary>
+    /// The front panel as a 1 by 1 bitmap, white while the display is on.
+    /// </summary>
+    byte[] Screen()
+    {
+        byte shade = (byte)((Setting("DISP", 0) ?? "1") == "1" ? 255 : 0);
+        var bitmap = new List<byte> { (byte)'B', (byte)'M' };
+        foreach (int word in new[] { 58, 0, 54, 40, 1, 1 })
+        {
+            bitmap.AddRange(BitConverter.GetBytes(word));
+        }
+        bitmap.AddRange(BitConverter.GetBytes((short)1));
+        bitmap.AddRange(BitConverter.GetBytes((short)24));
+        bitmap.AddRange(new byte[24]);
+        bitmap.AddRange(new[] { shade, shade, shade, (byte)0 });
+        return bitmap.ToArray();
+    }
+
+    static string Block(byte[] data)
+    {
+        string length = data.Length.ToString(Inv);
+        return "#" + length.Length + length + Latin1.GetString(data);
     }
 
     string Changed()
@@ -279,14 +455,19 @@ public class DAQInstrument : IDisposable
         return value == null ? fallback : double.Parse(value, Inv);
     }
 
+    static List<int> Channels(string list)
+    {
+        return Channels(ref list);
+    }
+
     /// <summary>
-    /// Takes the channel list "(@a,b:c)" out of the arguments.
+    /// Takes the last channel list "(@a,b:c)" out of the arguments.
     /// </summary>
     static List<int> Channels(ref string args)
     {
         var channels = new List<int>();
-        Match list = Regex.Match(args, @"\(@([^)]*)\)");
-        if (!list.Success)
+        Match list = Regex.Matches(args, @"\(@([^)]*)\)").Cast<Match>().LastOrDefault();
+        if (list == null)
         {
             return channels;
         }
@@ -334,7 +515,13 @@ public class DAQInstrument : IDisposable
         double time = _sweeps * Number("TRIG:TIM", 0, 1);
         foreach (int channel in _scanList)
         {
-            _memory.Add(Reading(channel, time));
+            var reading = Reading(channel, time);
+            _memory.Add(reading);
+            int alarm;
+            if (reading.Item5 != 0 && _alarmOf.TryGetValue(channel, out alarm))
+            {
+                _alarmQueue.Enqueue(string.Join(",", Format(reading).Split(',')[0], Time(_scanStart.AddSeconds(time)), channel.ToString(Inv), reading.Item5.ToString(Inv), alarm.ToString(Inv)));
+            }
         }
         if (++_sweeps >= Count())
         {
@@ -348,8 +535,7 @@ public class DAQInstrument : IDisposable
     /// </summary>
     Tuple<double, string, double, int, int> Reading(int channel, double time)
     {
-        double value;
-        _readings.TryGetValue(channel, out value);
+        double value = Value(channel);
         string unit = Unit(Setting("FUNC", channel) ?? "VOLT");
         if (IsOn("CALC:SCAL:STAT", channel))
         {
@@ -397,7 +583,6 @@ public class DAQInstrument : IDisposable
         count = Math.Min(count, _memory.Count);
         string data = string.Join(",", _memory.Take(count).Select(Format));
         _memory.RemoveRange(0, count);
-        string length = data.Length.ToString(Inv);
-        return "#" + length.Length + length + data;
+        return Block(Latin1.GetBytes(data));
     }
 }
