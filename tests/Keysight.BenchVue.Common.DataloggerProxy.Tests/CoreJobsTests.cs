@@ -11,24 +11,25 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
 {
     public class CoreJobsTests
     {
-        static IScanChannelSettings Channel(DAQ daq, int module, int index)
+        static IScanChannelSettings Channel(DAQ daq, int slot, int index)
         {
-            return (IScanChannelSettings)daq.Modules[module].Channels[index];
+            return (IScanChannelSettings)daq.Modules.First(m => m.SlotNo == slot).Channels[index];
         }
 
         [Theory]
-        [InlineData("DAQ970A", 1, "DAQM901A", 3, "DAQM900A", 301)]
-        [InlineData("34970A", 1, "34901A", 2, "34908A", 201)]
-        public void InitializeDiscoversModulesPerSlot(string model, int slot1, string module1, int slot2, string module2, int firstOfSecond)
+        [InlineData("DAQ970A", "DAQM900A", "SCD,DAQM901A,DAQM900A,DAQ970A Computed Channels", "0,1,3,4")]
+        [InlineData("34970A", "34908A", "34901A,34908A", "1,3")]
+        public void InitializeDiscoversModulesPerSlot(string model, string third, string names, string slots)
         {
-            using (var rig = new Rig(model, new Dictionary<int, string> { { slot1, module1 }, { slot2, module2 } }))
+            using (var rig = new Rig(model, new Dictionary<int, string> { { 1, names.Split(',').First(n => n != "SCD") }, { 3, third } }))
             {
-                Assert.Equal(new[] { module1, module2 }, rig.Daq.Modules.Select(m => m.ModuleName));
-                Assert.Equal(new[] { slot1, slot2 }, rig.Daq.Modules.Select(m => m.SlotNo));
-                Assert.Equal(enumModuleType.eScanModule, rig.Daq.Modules[0].ModuleType);
-                Assert.Equal(20, rig.Daq.Modules[0].Channels.Length);
-                Assert.Equal(firstOfSecond, rig.Daq.Modules[1].Channels[0].ChannelNo);
-                Assert.Equal(enumMeasurementType.eDCVolts, Channel(rig.Daq, 0, 0).MeasurementType);
+                Assert.Equal(names.Split(','), rig.Daq.Modules.Select(m => m.ModuleName));
+                Assert.Equal(slots.Split(',').Select(int.Parse), rig.Daq.Modules.Select(m => m.SlotNo));
+                IModuleSettings first = rig.Daq.Modules.First(m => m.SlotNo == 1);
+                Assert.Equal(enumModuleType.eScanModule, first.ModuleType);
+                Assert.Equal(20, first.Channels.Length);
+                Assert.Equal(301, rig.Daq.Modules.First(m => m.SlotNo == 3).Channels[0].ChannelNo);
+                Assert.Equal(enumMeasurementType.eDCVolts, Channel(rig.Daq, 1, 0).MeasurementType);
             }
         }
 
@@ -39,7 +40,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
             daq.SetSimulatedModule(new List<string> { "DAQM900A", "none", "DAQM901A" });
             daq.Initialize(new InstrumentResource("", "DAQ970A", true));
             daq.StopStatusRegisterPooling();
-            Assert.Equal(new[] { "DAQM900A", "DAQM901A" }, daq.Modules.Select(m => m.ModuleName));
+            Assert.Equal(new[] { "SCD", "DAQM900A", "DAQM901A", "DAQ970A Computed Channels" }, daq.Modules.Select(m => m.ModuleName));
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -54,11 +55,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
         {
             using (var rig = Rig.Daq970A())
             {
-                Assert.Equal(new[] { "DAQM901A", "DAQM900A" }, rig.Daq.GetSupportedModules.Select(m => m.ModuleName));
+                Assert.Equal(new[] { "DAQM901A", "DAQM900A", "DAQM909A" }, rig.Daq.GetSupportedModules.Select(m => m.ModuleName));
                 Assert.Equal(0, rig.Daq.SetModule("DAQM901A", enumModuleType.eScanModule, 3));
-                Assert.Equal("DAQM901A", rig.Daq.Modules[1].ModuleName);
+                Assert.Equal("DAQM901A", rig.Daq.Modules.First(m => m.SlotNo == 3).ModuleName);
                 Assert.Equal(0, rig.Daq.SetModule("DAQM901A", enumModuleType.eInactive, 1));
-                Assert.False(rig.Daq.Modules[0].ActiveModuleMode);
+                Assert.False(rig.Daq.Modules.First(m => m.SlotNo == 1).ActiveModuleMode);
             }
         }
 
@@ -114,7 +115,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
         {
             using (var rig = Rig.Daq970A())
             {
-                IScanChannelSettings volts = Channel(rig.Daq, 0, 0), temperature = Channel(rig.Daq, 0, 1);
+                IScanChannelSettings volts = Channel(rig.Daq, 1, 0), temperature = Channel(rig.Daq, 1, 1);
                 temperature.MeasurementType = enumMeasurementType.eTemp;
                 Assert.Equal(enumMeasurementType.eTemp, temperature.MeasurementType);
                 Assert.IsAssignableFrom<ITempMeasurement>(temperature.Measurement);
@@ -162,7 +163,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
         {
             using (var rig = Rig.Daq970A(new Dictionary<int, double> { { 101, 1.5 }, { 102, 23.25 } }))
             {
-                Channel(rig.Daq, 0, 1).MeasurementType = enumMeasurementType.eTemp;
+                Channel(rig.Daq, 1, 1).MeasurementType = enumMeasurementType.eTemp;
                 rig.Daq.ScanList = new List<int> { 101, 102 };
                 rig.Daq.Trigger.TriggerSource = enumTriggerSource.BUS;
                 rig.Daq.Trigger.TriggerCount = 2;

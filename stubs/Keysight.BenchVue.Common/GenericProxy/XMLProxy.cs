@@ -87,31 +87,32 @@ namespace Keysight.BenchVue.Common.GenericProxy.XMLProxy
 
         /// <summary>
         /// Fills the block from the element: first the content of the template its Use attribute
-        /// names, then its own properties and child blocks.
+        /// names (which may use another), then its own properties and child blocks.
         /// </summary>
         internal static void Read(XElement element, SettingBlock block, IDictionary<string, XElement> templates)
         {
+            string use = (string)element.Attribute("Use");
+            if (use != null)
+            {
+                Read(templates[use], block, templates);
+            }
             block.Name = (string)element.Attribute("Name");
             block.BlockType = (string)element.Attribute("BlockType") ?? "";
-            string use = (string)element.Attribute("Use");
-            foreach (XElement source in use == null ? new[] { element } : new[] { templates[use], element })
+            foreach (XElement property in element.Elements("Property"))
             {
-                foreach (XElement property in source.Elements("Property"))
+                block._properties.Add(new SettingProperty
                 {
-                    block._properties.Add(new SettingProperty
-                    {
-                        Name = (string)property.Attribute("Name"),
-                        CommandString = (string)property.Attribute("Command") ?? "",
-                        QueryString = (string)property.Attribute("Query") ?? "",
-                        DefaultValue = (string)property.Attribute("Default") ?? ""
-                    });
-                }
-                foreach (XElement child in source.Elements("Block"))
-                {
-                    var childBlock = new SettingBlock();
-                    Read(child, childBlock, templates);
-                    block._blocks.Add(childBlock);
-                }
+                    Name = (string)property.Attribute("Name"),
+                    CommandString = (string)property.Attribute("Command") ?? "",
+                    QueryString = (string)property.Attribute("Query") ?? "",
+                    DefaultValue = (string)property.Attribute("Default") ?? ""
+                });
+            }
+            foreach (XElement child in element.Elements("Block"))
+            {
+                var childBlock = new SettingBlock();
+                Read(child, childBlock, templates);
+                block._blocks.Add(childBlock);
             }
         }
     }
