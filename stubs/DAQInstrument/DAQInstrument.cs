@@ -157,7 +157,14 @@ public class DAQInstrument : IDisposable
         lock (_sync)
         {
             Advance();
-            return Execute(line.Trim());
+            try
+            {
+                return Execute(line.Trim());
+            }
+            catch (FormatException)
+            {
+                return Error(-121, "Invalid character in number");
+            }
         }
     }
 
@@ -218,11 +225,15 @@ public class DAQInstrument : IDisposable
         string args = line.Substring(Math.Min(line.Length, Header(line).Length)).Trim();
         List<int> channels = Channels(ref args);
         string[] fields = args.Split(',').Select(a => a.Trim()).ToArray();
-        Match alarm = Regex.Match(header, @"^OUTP:ALAR(\d):SOUR(\??)$");
+        Match alarm = Regex.Match(header, @"^OUTP:ALAR(\d):(SOUR\??|CLE)$");
         if (alarm.Success)
         {
             int number = int.Parse(alarm.Groups[1].Value, Inv);
-            if (alarm.Groups[2].Value.Length > 0)
+            if (alarm.Groups[2].Value == "CLE")
+            {
+                return null;
+            }
+            if (alarm.Groups[2].Value == "SOUR?")
             {
                 return "(@" + string.Join(",", _alarmOf.Where(a => a.Value == number).Select(a => a.Key).OrderBy(c => c)) + ")";
             }
@@ -472,7 +483,7 @@ public class DAQInstrument : IDisposable
             return channels;
         }
         args = args.Remove(list.Index, list.Length).Trim();
-        foreach (string item in list.Groups[1].Value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+        foreach (string item in list.Groups[1].Value.Length == 0 ? new string[0] : list.Groups[1].Value.Split(','))
         {
             string[] range = item.Split(':');
             int first = int.Parse(range[0], Inv), last = int.Parse(range[range.Length - 1], Inv);
