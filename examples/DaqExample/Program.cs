@@ -6,7 +6,7 @@ using Keysight.BenchVue.Common.GenericProxy.XMLProxy;
 using Keysight.BenchVue.Common.TypeSystem.DAQ;
 
 // The host's part: connect to the instrument at the address given (and model), put the first two
-// channels of the first module in the scan list, run one scan and print the readings.
+// channels of the first scan module in the scan list, run one scan and print the readings.
 class Program
 {
     static void Main(string[] args)
@@ -17,7 +17,8 @@ class Program
         daq.Initialize(new InstrumentResource(address, model));
         try
         {
-            daq.ScanList = daq.Modules[0].Channels.Take(2).Select(c => c.ChannelNo).ToList();
+            IModuleSettings module = daq.Modules.First(m => m.ModuleType == enumModuleType.eScanModule);
+            daq.ScanList = module.Channels.Take(2).Select(c => c.ChannelNo).ToList();
             daq.Trigger.TriggerSource = enumTriggerSource.IMMediate;
             daq.Trigger.TriggerCount = 1;
             IMeasurementScan scan = daq.MeasurementScanSystem;
