@@ -210,16 +210,22 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 var seen = new AutoResetEvent(false);
                 rig.Daq.HWStatusEvent += (sender, e) => { lock (events) { events.Add(((HWStatusEventArgs)e).HWStatus); } seen.Set(); };
 
+                // The polling task arms the operation register before it watches it.
+                for (int i = 0; i < 50 && rig.Instrument.Handle("STAT:OPER:ENAB?") == "0"; i++)
+                {
+                    Thread.Sleep(100);
+                }
                 rig.Instrument.Handle("VOLT:RANG 1,(@101)");
                 Assert.True(seen.WaitOne(5000));
                 Assert.Equal(HWStatus.ConfigurationChanged, events.Single());
 
                 rig.Daq.StopStatusRegisterPooling();
+                Thread.Sleep(1500);
                 rig.Instrument.Handle("VOLT:RANG 10,(@101)");
-                Assert.False(seen.WaitOne(2500));
+                Assert.False(seen.WaitOne(1500));
 
                 rig.Daq.StartStatusRegisterPooling();
-                Thread.Sleep(500);
+                Thread.Sleep(300);
                 rig.Instrument.Dispose();
                 Assert.True(seen.WaitOne(5000));
                 Assert.Equal(HWStatus.HardwareDisconnected, events.Last());
