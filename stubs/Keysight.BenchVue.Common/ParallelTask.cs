@@ -8,7 +8,6 @@ namespace Keysight.BenchVue.Common
 {
     public enum ParallelTaskStatus
     {
-        Running,
         Finished
     }
 

@@ -8,9 +8,7 @@ namespace Keysight.BenchVue.Common.UI.ErrorManager
 {
     public enum CommonErrorSeverity
     {
-        Informational,
-        Warning,
-        Error
+        Informational
     }
 
     public class NotificationMessageModel
