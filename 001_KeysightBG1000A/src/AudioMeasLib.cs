@@ -935,7 +935,7 @@ namespace Keysight.BG1000A
             var status = VerifyInputParameters(sampleRate, sampleSize, measCount, inputData);
             if (status != 0) { return status; }
 
-            // A null list fails here with AMS_STATUS_HARMONICS_INVALID, before the null test
+            // A null list fails here with InvalidHarmonicInput, before the null test
             // below.
             status = VerifyHarmonicComponents(harmonicComponents);
             if (status != 0) { return status; }
@@ -1692,7 +1692,7 @@ namespace Keysight.BG1000A
         public static UInt16 MeasureVppScope<T>(T sampleRate, UInt32 sampleSize, T[] inputData,
             out T vpp)
         {
-            // vpp stays 0 and status stays AMS_STATUS_OUT_OF_MEMORY when T is neither float nor
+            // vpp stays 0 and status stays OutOfMemory when T is neither float nor
             // double.
             vpp = (T)Convert.ChangeType(0, typeof(T));
 
@@ -2035,7 +2035,7 @@ namespace Keysight.BG1000A
         private static ushort measureThdn<T>(T sampleRate, UInt32 sampleSize, T[] inputData, T customFreq,
             out T ThdnRatio, out T ThdnLevel, out T Sinad)
         {
-            // The outputs start at zero, and they stay zero with status AMS_STATUS_OUT_OF_MEMORY
+            // The outputs start at zero, and they stay zero with status OutOfMemory
             // when T is neither float nor double.
             ThdnRatio = (T)Convert.ChangeType(0, typeof(T));
             ThdnLevel = (T)Convert.ChangeType(0, typeof(T));
@@ -2436,8 +2436,8 @@ namespace Keysight.BG1000A
             }
 
             // A null list is refused with the same code as an out-of-range order. Callers
-            // therefore see AMS_STATUS_HARMONICS_INVALID for null rather than
-            // AMS_STATUS_HARMONICS_EMPTY.
+            // therefore see InvalidHarmonicInput for null rather than
+            // HarmonicComponentsArrayIsNull.
             return (ushort)ErrorCode.InvalidHarmonicInput;
         }
 

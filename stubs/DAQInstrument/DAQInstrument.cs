@@ -243,6 +243,7 @@ public class DAQInstrument : IDisposable
         if (header.StartsWith("ACQ:") && header != "ACQ:FUNC?")
         {
             _scdChannel = channels.FirstOrDefault();
+            _settings["ACQ|0"] = header.Substring(4).Trim('"');
             return Changed();
         }
         switch (header)
@@ -279,7 +280,7 @@ public class DAQInstrument : IDisposable
                     int slot = int.Parse(args, Inv) / (Is34980 ? 1 : 100);
                     return "Stand-in," + (_modules.TryGetValue(slot, out module) ? module : "0") + ",0,1.0";
                 }
-            case "ACQ?": return _model.StartsWith("DAQ97") ? "VOLT" : Error(-113, "Undefined header");
+            case "ACQ?": return _model.StartsWith("DAQ97") ? Setting("ACQ", 0) ?? "VOLT" : Error(-113, "Undefined header");
             case "ACQ:FUNC?":
             case "DIAG:LAST:INIT:CONF?": return "(@" + (_scdChannel == 0 ? "" : _scdChannel.ToString(Inv)) + ")";
             case "SYSTEM:PERSONA:MODEL:DEFAULT?":
