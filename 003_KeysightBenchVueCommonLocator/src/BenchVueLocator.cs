@@ -223,7 +223,7 @@ namespace Keysight.BenchVue.Common.Locator
         string commandLineListString = null;
         foreach(string commandLine in commandLineArgs)
         {
-          commandLineListString += " " + commandLine.Replace("{", "\\{").Replace("}", "\\}");
+          commandLineListString += " " + commandLine.Replace("{", "{{").Replace("}", "}}");
         }
 
         this.Log("Parsing commandline arguments: " + commandLineListString);
@@ -1598,7 +1598,9 @@ namespace Keysight.BenchVue.Common.Locator
             }
             else
             {
-              isMatch = thisAssemblyName.Equals(assemblyName);
+              isMatch = assemblyName.Version.Equals(thisAssemblyName.Version)
+                && assemblyName.CultureInfo.Equals(thisAssemblyName.CultureInfo)
+                && assemblyName.GetPublicKey().SequenceEqual(thisAssemblyName.GetPublicKey());
             }
 
             if (isMatch)

@@ -13,6 +13,7 @@ namespace Keysight.BenchVue.Common.Locator.Tests
             public new void ParseCommandLineArguments(string[] args) { base.ParseCommandLineArguments(args); }
             public new AssemblyInfo ResolveAssembly(string fullName) { return base.ResolveAssembly(fullName); }
             public string[] SearchPaths { set { AssemblySearchPaths = value; } }
+            public bool MatchEveryRule { set { MatchVersion = value; } }
         }
 
         static string TempFolder()
@@ -106,13 +107,14 @@ namespace Keysight.BenchVue.Common.Locator.Tests
             Assert.Empty(locator.LocalAssemblyDirectories);
         }
 
-        [Fact]
-        public void AssembliesAreIndexedAndResolvedByFullName()
+        // Indexes a folder that holds a copy of the (signed) xunit.core assembly in a subfolder.
+        static HostLocator IndexedLocator(out string copyPath)
         {
             string folder = TempFolder();
             string nested = Directory.CreateDirectory(Path.Combine(folder, "deeper")).FullName;
             var assembly = typeof(FactAttribute).Assembly;
-            File.Copy(assembly.Location, Path.Combine(nested, Path.GetFileName(assembly.Location)));
+            copyPath = Path.Combine(nested, Path.GetFileName(assembly.Location));
+            File.Copy(assembly.Location, copyPath);
 
             var locator = new HostLocator();
             locator.ConfigFilename = Path.Combine(folder, "none.json");
@@ -125,9 +127,38 @@ namespace Keysight.BenchVue.Common.Locator.Tests
             {
                 locator.DettachAssemblyResolver();
             }
+            return locator;
+        }
+
+        [Fact]
+        public void AssembliesAreIndexedAndResolvedByFullName()
+        {
+            string copyPath;
+            var locator = IndexedLocator(out copyPath);
             Assert.True(locator.IsInitialized);
-            Assert.Equal(Path.Combine(nested, Path.GetFileName(assembly.Location)), locator.ResolveAssembly(assembly.FullName).PathName);
+            Assert.Equal(copyPath, locator.ResolveAssembly(typeof(FactAttribute).Assembly.FullName).PathName);
             Assert.Null(locator.ResolveAssembly("Not.There, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null"));
+        }
+
+        [Fact]
+        public void WithEveryRuleOnOnlyTheSameVersionCultureAndKeyResolve()
+        {
+            string copyPath;
+            var locator = IndexedLocator(out copyPath);
+            locator.MatchEveryRule = true;
+            var name = typeof(FactAttribute).Assembly.GetName();
+            string key = BitConverter.ToString(name.GetPublicKey()).Replace("-", "");
+            Assert.Equal(copyPath, locator.ResolveAssembly(name.Name + ", Version=" + name.Version + ", Culture=neutral, PublicKey=" + key).PathName);
+            Assert.Null(locator.ResolveAssembly(name.Name + ", Version=1.2.3.4, Culture=neutral, PublicKey=" + key));
+        }
+
+        [Fact]
+        public void ACommandLineWithBracesIsLoggedAsGiven()
+        {
+            LightLog.Filename = Path.Combine(TempFolder(), "locator.log");
+            var locator = new HostLocator { IsLogEnabled = true };
+            locator.ParseCommandLineArguments(new[] { "{\"json\":1}", "-BenchVueVersion", "2021" });
+            Assert.Contains("Parsing commandline arguments:  {\"json\":1} -BenchVueVersion 2021", File.ReadAllText(LightLog.Filename));
         }
     }
 }
