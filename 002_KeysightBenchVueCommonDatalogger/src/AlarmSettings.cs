@@ -36,10 +36,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     return (enumAlarmType)EnumHelper.GetValueFromEnumDescription(typeof(enumAlarmType), response);
                 }
                 
-                // Hardware path queries every alarm source in turn and takes the first whose
-                // returned channel list contains this channel number; if none lists it, the
-                // default enum value is returned.
-                foreach (var type in Enum.GetValues(typeof(enumAlarmType)) as enumAlarmType[])
+                // Hardware path queries alarm outputs 1 to 4 in turn (SW and None have no number to
+                // ask) and takes the first whose returned channel list contains this channel
+                // number; if none lists it, the default enum value is returned.
+                foreach (var type in (Enum.GetValues(typeof(enumAlarmType)) as enumAlarmType[]).Where(t => t <= enumAlarmType.eAlarm4))
                 {
                     // The query string is a format template whose single placeholder takes the
                     // source's enum description.

@@ -42,6 +42,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
 
                 MeasurementData[] readings = ScanOnce(rig.Daq, 101, 102);
                 Assert.Equal(new[] { 2, 0 }, readings.Select(r => r.Alarm));
+
+                // A channel in no alarm reads the default, and nothing is left in the error queue.
+                Assert.Equal(default(enumAlarmType), rig.Channel<IScanChannelSettings>(1, 1).AlarmSettings.AlarmType);
+                Assert.Equal("+0,\"No error\"", rig.Instrument.Handle("SYST:ERR?"));
             }
         }
 
@@ -82,6 +86,24 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 Assert.True(relay.IsClosed);
                 relay.IsClosed = false;
                 Assert.False(relay.IsClosed);
+            }
+        }
+
+        [Fact]
+        public void SwitchesOnScanModulesWithTheDmmOff()
+        {
+            foreach (var rig in new[] { Rig.Daq970A(null, "INST:DMM 0"), new Rig("34972A", new Dictionary<int, string> { { 1, "34908A" } }, null, "INST:DMM 0") })
+            {
+                using (rig)
+                {
+                    int number = rig.Daq.InstrumentName == "DAQ970A" ? 103 : 101;
+                    var relay = (ISwitchSettings)rig.Module(1).Channels.First(c => c.ChannelNo == number);
+                    relay.IsClosed = true;
+                    Assert.Equal("1", rig.Instrument.Handle("ROUT:CLOS? (@" + number + ")"));
+                    Assert.True(relay.IsClosed);
+                    relay.IsClosed = false;
+                    Assert.False(relay.IsClosed);
+                }
             }
         }
 
@@ -133,6 +155,12 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 var inverse = rig.Channel<IComputedChannelSettings>(4, 1);
                 Assert.Equal(enumComputedExpression.eFRACTION, inverse.ComputedExpression);
                 Assert.Equal(new[] { "103" }, inverse.ArgsList);
+
+                var power = rig.Channel<IComputedChannelSettings>(4, 4);
+                power.ApplyExpression(enumComputedExpression.ePOWER, new List<string> { "101", "2" });
+                Assert.Equal(enumComputedExpression.ePOWER, power.ComputedExpression);
+                Assert.Equal(new[] { "101", "2" }, power.ArgsList);
+                Assert.Equal(new[] { "101" }, power.ChannelIDArgs);
 
                 IScanChannelSettings scan = rig.Channel<IScanChannelSettings>(1, 0);
                 scan.MeasurementType = enumMeasurementType.eBuiltInComputed;
