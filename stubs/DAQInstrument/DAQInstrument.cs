@@ -240,10 +240,15 @@ public class DAQInstrument : IDisposable
             channels.ForEach(c => _alarmOf[c] = number);
             return Changed();
         }
-        if (header.StartsWith("ACQ:") && header != "ACQ:FUNC?")
+        if (header.StartsWith("ACQ:") && !header.EndsWith("?"))
         {
             _scdChannel = channels.FirstOrDefault();
             _settings["ACQ|0"] = header.Substring(4).Trim('"');
+            _settings["ACQ:PAR|0"] = args.Length > 0 ? args.TrimEnd(',', ' ') : "DEF";
+            if (header.StartsWith("ACQ:TEMP:"))
+            {
+                _settings["ACQ:TEMP:TRAN:TYPE|0"] = header.Substring(9);
+            }
             return Changed();
         }
         switch (header)
@@ -281,7 +286,7 @@ public class DAQInstrument : IDisposable
                     return "Stand-in," + (_modules.TryGetValue(slot, out module) ? module : "0") + ",0,1.0";
                 }
             case "ACQ?": return _model.StartsWith("DAQ97") ? Setting("ACQ", 0) ?? "VOLT" : Error(-113, "Undefined header");
-            case "ACQ:FUNC?":
+            case "ACQ:FUNC?": return _scdChannel == 0 ? "(@)" : Setting("ACQ", 0) + " " + Setting("ACQ:PAR", 0) + ",(@" + _scdChannel.ToString(Inv) + ")";
             case "DIAG:LAST:INIT:CONF?": return "(@" + (_scdChannel == 0 ? "" : _scdChannel.ToString(Inv)) + ")";
             case "SYSTEM:PERSONA:MODEL:DEFAULT?":
             case "SYSTEM:PERSONA:MODEL?": return _model;

@@ -1,6 +1,6 @@
 // Stand-in for the background-task base of the outside assembly Keysight.BenchVue.Common: the work
-// runs on its own thread until it ends or is cancelled; an exception it throws and its end are
-// reported through the events.
+// runs on its own thread until it ends or is cancelled; an exception it throws, and its end when it
+// ended by itself rather than by Stop, are reported through the events.
 using System;
 using System.Threading;
 
@@ -74,7 +74,10 @@ namespace Keysight.BenchVue.Common
             {
                 ExceptionNotifier?.Invoke(this, new ParallelTaskExceptionEventArgs(e));
             }
-            TaskStatusNotifier?.Invoke(this, new ParallelTaskStatusEventArgs(ParallelTaskStatus.Finished));
+            if (!_Token.IsCancellationRequested)
+            {
+                TaskStatusNotifier?.Invoke(this, new ParallelTaskStatusEventArgs(ParallelTaskStatus.Finished));
+            }
         }
     }
 

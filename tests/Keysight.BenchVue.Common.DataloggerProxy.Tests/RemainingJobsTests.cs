@@ -205,7 +205,12 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
 
                 var scd = rig.Channel<IDigiChannelSettings>(0, 0);
                 scd.SCDChannelNo = 101;
-                scd.MeasurementTypeForSCD = enumMeasurementType.eDCVolts;
+                Assert.Equal(new[] { enumMeasurementType.eDCVolts, enumMeasurementType.eDCCurrent, enumMeasurementType.eTemp }, scd.SupportedFunctions.ToArray());
+                foreach (enumMeasurementType type in new[] { enumMeasurementType.eDCCurrent, enumMeasurementType.eTemp, enumMeasurementType.eDCVolts })
+                {
+                    scd.MeasurementTypeForSCD = type;
+                    Assert.Equal(type, scd.MeasurementTypeForSCD);
+                }
                 Assert.Equal(101, scd.SCDChannelNo);
                 scan.InitMeasurement();
                 DigitizerRawData scdData = scan.GetSCDData(0, 2, 101);
@@ -257,6 +262,25 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 rig.Instrument.Dispose();
                 Assert.True(seen.WaitOne(5000));
                 Assert.Equal(HWStatus.HardwareDisconnected, events.Last());
+            }
+        }
+
+        [Fact]
+        public void StatusPollingStopsAfterASuspendAndResume()
+        {
+            using (var rig = Rig.Daq970A())
+            {
+                var seen = new ManualResetEvent(false);
+                rig.Daq.HWStatusEvent += (sender, e) => seen.Set();
+                rig.Daq.SuspendConnection();
+                rig.Daq.ResumeConnection();
+                // The suspended polling task's thread ends within one poll interval.
+                Thread.Sleep(1500);
+                rig.Daq.StopStatusRegisterPooling();
+                Thread.Sleep(1500);
+                seen.Reset();
+                rig.Instrument.Handle("VOLT:RANG 1,(@101)");
+                Assert.False(seen.WaitOne(2000));
             }
         }
 
