@@ -204,6 +204,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 Assert.False(scan.IsDigitizingRunningOnIntrument);
 
                 var scd = rig.Channel<IDigiChannelSettings>(0, 0);
+                Assert.Equal(0, scd.SCDChannelNo);
                 scd.SCDChannelNo = 101;
                 Assert.Equal(new[] { enumMeasurementType.eDCVolts, enumMeasurementType.eDCCurrent, enumMeasurementType.eTemp }, scd.SupportedFunctions.ToArray());
                 foreach (enumMeasurementType type in new[] { enumMeasurementType.eDCCurrent, enumMeasurementType.eTemp, enumMeasurementType.eDCVolts })
