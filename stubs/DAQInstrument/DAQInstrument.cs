@@ -7,8 +7,9 @@
 // status registers, SYST:ERR?, *CLS and *RST. It also keeps relay closures and their cycle counts,
 // alarm sources and the alarm queue, stored states, the monitor channel, calibration dates, the
 // 34952A's digital ports, the SCD's acquisition function and channel (ACQ:FUNC? answers
-// "function parameters,(@channel)"), and digitizer records (each sample is the channel's value
-// plus its index). Replies go out one byte per character (ISO-8859-1), so binary blocks pass unchanged.
+// "function parameters,(@channel)", DEF when no parameters were sent), and digitizer records (each
+// sample is the channel's value plus its index). Replies go out one byte per character
+// (ISO-8859-1), so binary blocks pass unchanged.
 //
 // Start: mono DAQInstrument.exe --model DAQ970A --port 5025 --module 1=DAQM901A --reading 101=1.5
 using System;
