@@ -441,7 +441,7 @@ namespace Keysight.BG1000A
                 measurements = new T[measCount];
                 var mea = result.ToArray();
 
-                for (int loop = 0; loop < measCount; loop++)
+                for (int loop = 0; loop < mea.Length; loop++)
                 {
                     measurements[loop] = (T)Convert.ChangeType(mea[loop], typeof(T));
                 }
@@ -475,7 +475,7 @@ namespace Keysight.BG1000A
                 measurements = new T[measCount];
                 var mea = result.ToArray();
 
-                for (int loop = 0; loop < measCount; loop++)
+                for (int loop = 0; loop < mea.Length; loop++)
                 {
                     measurements[loop] = (T)Convert.ChangeType(mea[loop], typeof(T));
                 }
@@ -527,7 +527,7 @@ namespace Keysight.BG1000A
                 measurements = new T[measCount];
                 var mea = result.ToArray();
 
-                for (int loop = 0; loop < measCount; loop++)
+                for (int loop = 0; loop < mea.Length; loop++)
                 {
                     measurements[loop] = (T)Convert.ChangeType(mea[loop], typeof(T));
                 }
@@ -563,7 +563,7 @@ namespace Keysight.BG1000A
                 measurements = new T[measCount];
                 var mea = result.ToArray();
 
-                for (int loop = 0; loop < measCount; loop++)
+                for (int loop = 0; loop < mea.Length; loop++)
                 {
                     measurements[loop] = (T)Convert.ChangeType(mea[loop], typeof(T));
                 }
@@ -852,7 +852,7 @@ namespace Keysight.BG1000A
 
                 var mea = result.ToArray();
 
-                for (int loop = 0; loop < measCount; loop++)
+                for (int loop = 0; loop < mea.Length; loop++)
                 {
                     measurements[loop] = (T)Convert.ChangeType(mea[loop], typeof(T));
                 }
@@ -881,7 +881,7 @@ namespace Keysight.BG1000A
 
                 var mea = result.ToArray();
 
-                for (int loop = 0; loop < measCount; loop++)
+                for (int loop = 0; loop < mea.Length; loop++)
                 {
                     measurements[loop] = (T)Convert.ChangeType(mea[loop], typeof(T));
                 }
