@@ -346,9 +346,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 strValue = _PropertySetter.GetExpressionProperty(ChannelNo);
 
                 // Both lists are replaced rather than cleared. A list handed out earlier through
-                // ArgsList or ChannelIDArgs keeps its old contents.
+                // ArgsList or ChannelIDArgs keeps its old contents. The expression starts again
+                // from its default, so a reply with no calculation does not keep the old one.
                 _channelIDArgs = new List<string>();
                 _argsList = new List<string>();
+                _computedExpression = enumComputedExpression.eADD;
                 // A simulated instrument has no real expression, so a fixed pair of operands is
                 // returned with NONE_RATE_TEMP.
                 if (m_IoObject.IsSimulated == true)

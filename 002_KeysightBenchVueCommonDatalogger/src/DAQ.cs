@@ -454,7 +454,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
             // The status system must exist before polling starts; StartStatusRegisterPooling
             // returns without effect when it is null.
-            this.InitilizeSystem();
+            int result = this.InitilizeSystem();
+            if (result != 0)
+            {
+                throw new BenchVueException(new InvalidOperationException("Module initialisation failed"), result);
+            }
             this.StartStatusRegisterPooling();
         }
 
@@ -855,7 +859,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             try
             {
                 // First throws, rather than returning null, when no module has this slot; the
-                // catch below logs it and the method returns 0.
+                // catch below logs it and the method returns -1.
                 IModuleSettings oSetModuleSetting = _Modules.First(x => x.SlotNo == slotNo);
 
                 // When the same module stays in the slot, only its active mode and type change,
@@ -911,6 +915,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             {
                 String strError = "DAQ.cs: SetModule. - Error Occured : ";
                 BenchVueLogger.Instance.LogError(strError + ex.Message + ex.StackTrace);
+                retCode = -1;
             }
 
             return retCode;
@@ -2139,6 +2144,12 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                         strVoltageAutoZero = Convert.ToString(oAgtScanChannel.ChannelNo);
                     else
                         strVoltageAutoZero += "," + oAgtScanChannel.ChannelNo;
+                    break;
+                case enumMeasurementType.eOhms2W:
+                    if (strResistenceAutoZero == string.Empty)
+                        strResistenceAutoZero = Convert.ToString(oAgtScanChannel.ChannelNo);
+                    else
+                        strResistenceAutoZero += "," + oAgtScanChannel.ChannelNo;
                     break;
                 case enumMeasurementType.eTemp:
                     if (strTempAutoZero == string.Empty)

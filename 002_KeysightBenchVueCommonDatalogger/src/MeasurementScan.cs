@@ -304,10 +304,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                      *  + regardless of the trigger source, it seems the timeout option could always mess. as such we need this holding feature too.
                      *  + on trigger externally, for betty models and 70k model, hang the args read and will guarantee to trigger when the last module is triggered.
                      */
-                    if (!_listWaiting4LastChannelData.ContainsKey(oTempData.ChannelID))
-                    {
-                        _listWaiting4LastChannelData.Add(oTempData.ChannelID, oTempData);
-                    }
+                    _listWaiting4LastChannelData[oTempData.ChannelID] = oTempData;
                     //if timeout and new channels overlaping before trigger could be processed with this simple condition.
                     if (_scanList.Last() == oTempData.ChannelID)
                     {

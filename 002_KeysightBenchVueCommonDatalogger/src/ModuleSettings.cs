@@ -79,9 +79,13 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 this._eModType = enumModuleType.eSwitchModule;
             }
 
-            // The result code of InitializeModuleChannels is not checked. ActiveModuleMode is set
-            // to true and Init returns 0 even if a channel failed to initialise.
-            this.InitializeModuleChannels();
+            // A channel that fails to initialise stops Init with its error code, and the module
+            // is not made active.
+            int nRetval = this.InitializeModuleChannels();
+            if (nRetval != 0)
+            {
+                return nRetval;
+            }
             this._bActiveModuleMode = true;
 
             return 0;
@@ -229,6 +233,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             {
                 string strMessage = "DAQ.cs: SetModule. - Error Occured : ";
                 BenchVueLogger.Instance.LogError(strMessage + ex.Message + ex.StackTrace);
+                nRetval = -1;
             }
             return nRetval;
         }
@@ -585,11 +590,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             ISwitchSettings chSetting = new SwitchChannelSettings(this, this.m_IoObject, this._SettingBlock, "3", false);
             channelSettings.Add(chSetting);
 
-            chSetting = new SwitchChannelSettings(this, this.m_IoObject, this._SettingBlock, "99", false);
+            chSetting = new SwitchChannelSettings(this, this.m_IoObject, this._SettingBlock, "98", false);
             channelSettings.Add(chSetting);
             chSetting = new SwitchChannelSettings(this, this.m_IoObject, this._SettingBlock, "99", false);
             channelSettings.Add(chSetting);
-            chSetting = new SwitchChannelSettings(this, this.m_IoObject, this._SettingBlock, "99", false);
+            chSetting = new SwitchChannelSettings(this, this.m_IoObject, this._SettingBlock, "97", false);
             channelSettings.Add(chSetting);
 
             for (int iCounter = 0; iCounter < 5; iCounter++)
@@ -850,14 +855,15 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             for (int iCounter = 910; iCounter < 914; iCounter++)
             {
                 chSetting = new SwitchChannelSettings(this, this.m_IoObject, this._SettingBlock, (iCounter + 1).ToString(), false);
+                channelSettings.Add(chSetting);
             }
 
             for (int iCounter = 920; iCounter < 924; iCounter++)
             {
                 chSetting = new SwitchChannelSettings(this, this.m_IoObject, this._SettingBlock, (iCounter + 1).ToString(), false);
+                channelSettings.Add(chSetting);
             }
 
-            channelSettings.Add(chSetting);
             // Numbered channels "1".."80" carry the true flag.
             for (int iCounter = 0; iCounter < 80; iCounter++)
             {

@@ -128,9 +128,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             }
             set
             {
-                // The setter writes to the device but leaves the local flag unchanged, so for the
-                // 34970A or in simulation the getter may not reflect this value.
+                // The local flag follows the device, so the 34970A and simulation read back this
+                // value.
                 _PropertySetter.SetBooleanProperty("ApertureMode", value, _owner.ChannelNo);
+                IsNplCustomEnabled = value;
             }
         }
         #endregion NPLC

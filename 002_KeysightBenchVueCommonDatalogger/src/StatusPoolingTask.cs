@@ -207,7 +207,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     // model, while the configuration bit counts only on a 34980 model.
                     if (_IoObject.Is34980Model && OperRegEventBitArray[oOperReg.ConfigChangeBit] == '1' ||
 
-                        OperRegEventBitArray[oOperReg.SettingChangeBit] == '1')
+                        oOperReg.SettingChangeBit != -1 && OperRegEventBitArray[oOperReg.SettingChangeBit] == '1')
                     {
                         // A change the application made itself is consumed once and not reported.
                         if (_IoObject.IsAppChangeTheConfig)

@@ -65,7 +65,7 @@ public class DAQInstrument : IDisposable
         _readings = readings;
         // Settings the proxy sends as literal SCPI rather than through the data file, with the
         // defaults of their queries.
-        _commands.Add(new Regex(@"^(FORM:READ:(ALAR|CHAN|TIME|UNIT|TIME:TYPE)|MMEM:LOG:ENAB|DISP|SYST:DATE|SYST:TIME|OUTP:ALAR:(MODE|SLOP)|ZERO:AUTO|STRAIN:UNSTRAINED)$"));
+        _commands.Add(new Regex(@"^(FORM:READ:(ALAR|CHAN|TIME|UNIT|TIME:TYPE)|MMEM:LOG:ENAB|DISP|SYST:DATE|SYST:TIME|OUTP:ALAR:(MODE|SLOP)|(RES:)?ZERO:AUTO|STRAIN:UNSTRAINED)$"));
         foreach (string[] query in new[] { new[] { "DISP?", "1" }, new[] { "OUTP:ALAR:MODE?", "LATC" }, new[] { "OUTP:ALAR:SLOP?", "NEG" }, new[] { "ZERO:AUTO?", "1" }, new[] { "STRAIN:UNSTRAINED?", "0" }, new[] { "MMEM:LOG:ENAB?", "0" } })
         {
             _defaults[query[0]] = query[1];

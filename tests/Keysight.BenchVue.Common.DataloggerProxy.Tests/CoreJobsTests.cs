@@ -60,6 +60,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 Assert.Equal("DAQM901A", rig.Daq.Modules.First(m => m.SlotNo == 3).ModuleName);
                 Assert.Equal(0, rig.Daq.SetModule("DAQM901A", enumModuleType.eInactive, 1));
                 Assert.False(rig.Daq.Modules.First(m => m.SlotNo == 1).ActiveModuleMode);
+                Assert.Equal(-1, rig.Daq.SetModule("DAQM901A", enumModuleType.eScanModule, 2));
             }
         }
 

@@ -360,6 +360,14 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 Assert.Equal(false, Misc(rig.Daq, enumMiscIOCall.eGet_AutoZero));
                 Misc(rig.Daq, enumMiscIOCall.eSet_AutoZero, true);
                 Assert.Equal(true, Misc(rig.Daq, enumMiscIOCall.eGet_AutoZero));
+                // A 2-wire resistance channel gets the resistance form of the command; the query
+                // waits until the instrument has taken it.
+                rig.Channel<IScanChannelSettings>(1, 2).MeasurementType = enumMeasurementType.eOhms2W;
+                rig.Daq.ScanList = new List<int> { 103 };
+                Misc(rig.Daq, enumMiscIOCall.eSet_AutoZero, false);
+                rig.Daq.Query("*OPC?");
+                Assert.Equal("0", rig.Instrument.Handle("RES:ZERO:AUTO? (@103)"));
+                rig.Daq.ScanList = new List<int> { 101, 102 };
 
                 object offset = null;
                 Assert.Equal(0, rig.Daq.PerformMiscOperation(enumMiscIOCall.eGetUnstrainedOffset, ref offset, true, "101"));
@@ -397,6 +405,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 // A computed channel id is left out of the instrument's scan list without a stray comma.
                 rig.Daq.ScanList = new List<int> { 901, 102 };
                 Assert.Equal(new[] { 102 }, rig.Daq.ScanList);
+
+                var volts = (IDCVoltMeasurement)rig.Channel<IScanChannelSettings>(1, 1).Measurement;
+                volts.IsApertureModeEnabled = true;
+                Assert.True(volts.IsApertureModeEnabled);
             }
             using (var rig = Rig.Daq970A())
             {
