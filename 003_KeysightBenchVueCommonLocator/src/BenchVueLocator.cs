@@ -696,7 +696,7 @@ namespace Keysight.BenchVue.Common.Locator
         if (launchBenchVue)
         {
           this.Log("Launching BenchVue: " + benchVueShellOrServiceExePath);
-          Process.Start(new ProcessStartInfo(benchVueShellOrServiceExePath) { WorkingDirectory = Path.GetDirectoryName(benchVueShellOrServiceExePath) });
+          Process.Start(new ProcessStartInfo(benchVueShellOrServiceExePath) { WorkingDirectory = Path.GetDirectoryName(benchVueShellOrServiceExePath) })?.Dispose();
 
           TimeSpan maxTimeSpan = TimeSpan.FromSeconds(30);
           TimeSpan oneSecondSpan = TimeSpan.FromSeconds(1);
@@ -904,9 +904,9 @@ namespace Keysight.BenchVue.Common.Locator
       {
         // One pass checks Auto, EnvironmentVariable, Directory and UserPrompt in that order. A
         // fallback to a type whose block comes later runs in the same pass; a fallback to an
-        // earlier block waits for the next pass. The loop ends on success, when a UserPrompt error
-        // clears IsResolveTypeValid, or after a single pass when AllowFallbackResolveType is
-        // false.
+        // earlier block waits for the next pass. The loop ends on success, on Cancel in the
+        // UserPrompt, when a UserPrompt error clears IsResolveTypeValid, or after a single pass
+        // when AllowFallbackResolveType is false.
         do
         {
           if (this.IsResolveTypeValid == false) break;
@@ -1024,18 +1024,28 @@ namespace Keysight.BenchVue.Common.Locator
               Log("Trying AssemblyResolveType.UserPrompt");
               if (MessageBox.Show(Resources.Strings.Strings.UnableToFindBenchVueLocatePrompt, Resources.Strings.Strings.UnableToFindBenchVueLocatePromptCaption, MessageBoxButton.OKCancel, MessageBoxImage.Exclamation, MessageBoxResult.OK) == MessageBoxResult.OK)
               {
-                FolderBrowserDialog browser = new FolderBrowserDialog();
-                if (browser.ShowDialog() == DialogResult.OK)
+                using (FolderBrowserDialog browser = new FolderBrowserDialog())
                 {
-                  if (!string.IsNullOrEmpty(browser.SelectedPath))
+                  if (browser.ShowDialog() == DialogResult.OK)
                   {
-                    if (System.IO.Directory.Exists(browser.SelectedPath))
+                    if (!string.IsNullOrEmpty(browser.SelectedPath))
                     {
-                      BenchVueDirectoryFullPath = browser.SelectedPath;
-                      break;
+                      if (System.IO.Directory.Exists(browser.SelectedPath))
+                      {
+                        BenchVueDirectoryFullPath = browser.SelectedPath;
+                        break;
+                      }
                     }
                   }
+                  else
+                  {
+                    break;
+                  }
                 }
+              }
+              else
+              {
+                break;
               }
             }
             catch (Exception ex)
@@ -1120,7 +1130,7 @@ namespace Keysight.BenchVue.Common.Locator
 
       DirectoryInfo parentDirectoryInfo = Directory.GetParent(currentPath);
 
-      if (parentDirectoryInfo.Root == parentDirectoryInfo)
+      if (parentDirectoryInfo == null || parentDirectoryInfo.Root.FullName == parentDirectoryInfo.FullName)
       {
         // this is the root folder search is complete.
         return null;
@@ -1156,16 +1166,21 @@ namespace Keysight.BenchVue.Common.Locator
       catch
       {
         string query = "SELECT ExecutablePath, ProcessID FROM Win32_Process";
-        ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-
-        foreach (ManagementObject item in searcher.Get())
+        using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
+        using (ManagementObjectCollection items = searcher.Get())
         {
-          object id = item["ProcessID"];
-          object path = item["ExecutablePath"];
-
-          if (path != null && id.ToString() == process.Id.ToString())
+          foreach (ManagementObject item in items)
           {
-            return path.ToString();
+            using (item)
+            {
+              object id = item["ProcessID"];
+              object path = item["ExecutablePath"];
+
+              if (path != null && id.ToString() == process.Id.ToString())
+              {
+                return path.ToString();
+              }
+            }
           }
         }
       }

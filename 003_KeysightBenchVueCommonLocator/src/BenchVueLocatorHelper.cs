@@ -35,12 +35,13 @@ namespace Keysight.BenchVue.Common.Locator
                 RegistryKey registryKey = null;
                 try
                 {
-                    // Both keys are opened read-only. The intermediate Keysight key is not
-                    // disposed, and the BenchVue key is returned open for the caller.
+                    // Both keys are opened read-only. The intermediate Keysight key is closed
+                    // here, and the BenchVue key is returned open for the caller to close.
                     RegistryKey keysightRegistryKey = Registry.LocalMachine.OpenSubKey(KeysightSoftwareRegistryPath, false);
                     if (keysightRegistryKey != null)
                     {
                         registryKey = keysightRegistryKey.OpenSubKey(BenchViewRegistryNode, false);
+                        keysightRegistryKey.Dispose();
                     }
                 }
                 catch
@@ -69,6 +70,7 @@ namespace Keysight.BenchVue.Common.Locator
                         return isInstalled;
                     }
                     RegistryKey benchConnectivityServiceRegistryKey = registryKey.OpenSubKey(BenchConnectivityServiceRegistryNode);
+                    registryKey.Dispose();
                     if (benchConnectivityServiceRegistryKey == null)
                     {
                         return isInstalled;
@@ -77,6 +79,7 @@ namespace Keysight.BenchVue.Common.Locator
                     // not a folder. File.Exists is false for a directory, so a folder value counts
                     // as not installed.
                     string installPath = benchConnectivityServiceRegistryKey.GetValue(InstallLocationRegistryValue, "").ToString();
+                    benchConnectivityServiceRegistryKey.Dispose();
                     if (string.IsNullOrEmpty(installPath))
                     {
                         return isInstalled;
@@ -114,6 +117,7 @@ namespace Keysight.BenchVue.Common.Locator
                         return isRunning;
                     }
                     RegistryKey benchConnectivityServiceRegistryKey = registryKey.OpenSubKey(BenchConnectivityServiceRegistryNode);
+                    registryKey.Dispose();
                     if (benchConnectivityServiceRegistryKey == null)
                     {
                         return isRunning;
@@ -121,6 +125,7 @@ namespace Keysight.BenchVue.Common.Locator
                     // The executable name compared against comes from the registry, not from
                     // BenchVueServiceExeName. A missing or empty value means not running.
                     string serviceExeName = benchConnectivityServiceRegistryKey.GetValue(AssemblyNameRegistryValue, "").ToString();
+                    benchConnectivityServiceRegistryKey.Dispose();
                     if (string.IsNullOrEmpty(serviceExeName))
                     {
                         return isRunning;
@@ -192,7 +197,7 @@ namespace Keysight.BenchVue.Common.Locator
 
                 // The path is not checked for existence before starting. Process.Start throws if
                 // the file is missing, and the catch below turns that into a false result.
-                Process.Start(launcherPath);
+                Process.Start(launcherPath)?.Dispose();
 
                 // Wait for the service to start, but don't wait forever
                 Thread.Sleep(20000);
@@ -224,12 +229,14 @@ namespace Keysight.BenchVue.Common.Locator
                     }
 
                     RegistryKey benchConnectivityServiceRegistryKey = registryKey.OpenSubKey(BenchConnectivityServiceRegistryNode);
+                    registryKey.Dispose();
                     if (benchConnectivityServiceRegistryKey == null)
                     {
                         return servicePath;
                     }
 
                     string installPath = benchConnectivityServiceRegistryKey.GetValue(InstallLocationRegistryValue, "").ToString();
+                    benchConnectivityServiceRegistryKey.Dispose();
                     if (string.IsNullOrEmpty(installPath))
                     {
                         return servicePath;
@@ -269,10 +276,11 @@ namespace Keysight.BenchVue.Common.Locator
                     path = GetBenchVueServiceDirectoryPath;
                     if (!string.IsNullOrEmpty(path))
                     {
-                        // The result keeps the ".." segment unresolved, because Path.Combine does
-                        // not normalise it. For example, "C:\X\Platform\Service" gives
-                        // "C:\X\Platform\Service\..\Platform\BenchVue\Keysight BenchVue.exe".
-                        path = Path.Combine(path, @"..\" + BenchVueShellRelativePathFromRoot);
+                        // The service folder is two levels below the root. The result keeps the
+                        // ".." segments unresolved, because Path.Combine does not normalise them.
+                        // For example, "C:\X\Platform\Service" gives
+                        // "C:\X\Platform\Service\..\..\Platform\BenchVue\Keysight BenchVue.exe".
+                        path = Path.Combine(path, @"..\..\" + BenchVueShellRelativePathFromRoot);
                     }
                 }
                 catch
