@@ -410,7 +410,7 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ
         {
             get
             {
-                return 3023;
+                return 3003;
             }
         }
 		

@@ -219,8 +219,8 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ
         }
         /// <summary>
         /// The "empty" value for X. It is zero for the six numeric types. Complex, IndexedDouble
-        /// and IndexedLong share the null branch, and any other type throws. IsEqualToNull tests
-        /// for the same split.
+        /// and IndexedLong share the default branch (zero for Complex, null for the indexed
+        /// types), and any other type throws. IsEqualToNull tests for the same split.
         /// </summary>
         public static X NullValue
         {
@@ -255,7 +255,7 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ
                             typeof(IndexedDouble) == t ||
                             typeof(IndexedLong) == t)
                         {
-                            retValue = (X)(object)null;
+                            retValue = default(X);
                         }
                         else
                         {
@@ -302,9 +302,9 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ
                     default:
                         if (typeof(Complex) == t)
                         {
-                            // Complex has no ordering, so it falls into the null branch here
-                            // instead of getting a value.
-                            retValue = (X)(object)null;
+                            // Complex has no ordering, so it gets its default, zero, here
+                            // instead of a minimum.
+                            retValue = default(X);
                         }
                         else if (typeof(IndexedDouble) == t)
                         {
@@ -912,8 +912,8 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ
             throw new BenchVueException(t + " Data Type is not supported !");
         }
         /// <summary>
-        /// Tests against the value that NullValue produces. Complex and the indexed types are
-        /// tested by reference against null; the numeric types are tested against zero.
+        /// Tests against the value that NullValue produces. The indexed types are tested by
+        /// reference against null; Complex and the numeric types are tested against zero.
         /// </summary>
         public static bool IsEqualToNull<T>(T a)
         {
@@ -922,8 +922,9 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ
                 t == typeof(IndexedDouble) ||
                 t == typeof(IndexedLong))
             {
-                // Boxing a and comparing the result to null decides this case.
-                if (null == (Object) a)
+                // Boxing a and comparing the result to null decides this case; Complex, a value
+                // type, is never null and counts as null at its default, zero.
+                if (null == (Object) a || a.Equals(default(T)))
                     return true;
                 return false;
             }

@@ -46,6 +46,9 @@ namespace Keysight.BenchVue.Common.TypeSystem.Tests
             Assert.True(GenericParameterArithmetic<Complex>.EqualTo(c, new Complex(3, 4)));
             Assert.Throws<BenchVueException>(() => GenericParameterArithmetic<Complex>.Add(c, c));
             Assert.Throws<BenchVueException>(() => GenericParameterArithmetic<Complex>.LessThan(c, c));
+            Assert.Equal(Complex.Zero, GenericParameterArithmetic<Complex>.NullValue);
+            Assert.True(GenericParameterArithmetic<Complex>.IsEqualToNull(GenericParameterArithmetic<Complex>.NullValue));
+            Assert.Equal(Complex.Zero, GenericParameterArithmetic<Complex>.MinValue);
         }
 
         [Fact]

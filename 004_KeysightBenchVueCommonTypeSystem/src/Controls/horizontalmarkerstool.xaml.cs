@@ -24,7 +24,14 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ.Controls
 
             CommonUIErrorManager.Instance.AddErrorAnchor(_errorAnchorTag, this as UIElement);
 
+            this.Loaded += HorizontalMarkersTool_Loaded;
             this.Unloaded += HorizontalMarkersTool_Unloaded;
+        }
+
+        private void HorizontalMarkersTool_Loaded(object sender, RoutedEventArgs e)
+        {
+            // A control loaded again after an unload gets back the anchor the unload dropped.
+            CommonUIErrorManager.Instance.AddErrorAnchor(_errorAnchorTag, this as UIElement);
         }
 
         private void HorizontalMarkersTool_Unloaded(object sender, RoutedEventArgs e)
@@ -106,13 +113,17 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ.Controls
         }
 
         /// <summary>
-        /// Only true causes a state change. False leaves whatever visual state is current.
+        /// True shows the greyed-out state; false goes back to the On or Off state of IsChecked.
         /// </summary>
         private void SetGrayedUOutState(bool IsChecked)
         {
             if (IsChecked)
             {
                 VisualStateManager.GoToState(this, "grayedOutState", true);
+            }
+            else
+            {
+                SetOn(this.IsChecked);
             }
         }
 
