@@ -367,7 +367,6 @@ namespace Keysight.BenchVue.Common.DataloggerProxy.Tests
                 Misc(rig.Daq, enumMiscIOCall.eSet_AutoZero, false);
                 rig.Daq.Query("*OPC?");
                 Assert.Equal("0", rig.Instrument.Handle("RES:ZERO:AUTO? (@103)"));
-                rig.Daq.ScanList = new List<int> { 101, 102 };
 
                 object offset = null;
                 Assert.Equal(0, rig.Daq.PerformMiscOperation(enumMiscIOCall.eGetUnstrainedOffset, ref offset, true, "101"));
