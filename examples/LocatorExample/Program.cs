@@ -2,7 +2,7 @@ using System;
 using Keysight.BenchVue.Common.Locator;
 
 // A host's start: the locator reads the config file beside this program and the arguments, then
-// resolves assemblies that are not beside it; here part 001's library from lib/.
+// resolves assemblies that are not beside it; here Keysight.BG1000A from lib/.
 class Program
 {
     static void Main(string[] args)

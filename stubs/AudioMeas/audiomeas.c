@@ -1,12 +1,12 @@
 /*
  * Stand-in for the native measurement libraries AudioMeas.dll (REAL = float) and
- * AudioMeasDouble.dll (REAL = double, built with -DAUDIOMEAS_DOUBLE) that part 001's AudioMeasLib calls and that are not in this
+ * AudioMeasDouble.dll (REAL = double, built with -DAUDIOMEAS_DOUBLE) that Keysight.BG1000A's AudioMeasLib calls and that are not in this
  * repository. Own code, written from the DllImports and callers in AudioMeasLib.cs: the same
- * exports, struct layouts and argument orders (cdecl). Part 001's project compiles this file twice
+ * exports, struct layouts and argument orders (cdecl). The Keysight.BG1000A project compiles this file twice
  * with gcc into libAudioMeas.so and libAudioMeasDouble.so; the double library has only the exports
  * that AudioMeasLib declares for it. Work is done in double internally; the
  * temporary buffers the callers hand in are not needed and are left alone.
- * Status codes are part 001's ErrorCode values: 0 no error, 2 invalid parameter,
+ * Status codes are Keysight.BG1000A's ErrorCode values: 0 no error, 2 invalid parameter,
  * 3 unknown filter type, 5 insufficient samples.
  */
 #include <math.h>

@@ -20,7 +20,7 @@ namespace Keysight.BG1000A
 			{
 				if (field.Name.Equals(enumName.ToString(), StringComparison.InvariantCultureIgnoreCase))
 				{
-					NumericEnumAttribute[] attributes = field.GetCustomAttributes(typeof(Keysight.BG1000A.NumericEnumAttribute), true) as NumericEnumAttribute[];
+					NumericEnumAttribute[] attributes = field.GetCustomAttributes(typeof(NumericEnumAttribute), true) as NumericEnumAttribute[];
 					if (attributes != null && attributes.Length > 0)
 					{
 						for (int i = 0; i < attributes.Length; i++)

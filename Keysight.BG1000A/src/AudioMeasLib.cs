@@ -77,7 +77,7 @@ namespace Keysight.BG1000A
         };
 
         //DLL Imports
-        [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, CharSet = System.Runtime.InteropServices.CharSet.Ansi, EntryPoint = "getMeasVersion")]
+        [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "getMeasVersion")]
         private static extern UInt16 getMeasVersion(byte[] pVer, UInt32 dSize);
         /// <summary>
         /// Every output array given to these imports is allocated by the caller. Float and double
@@ -85,11 +85,11 @@ namespace Keysight.BG1000A
         /// Each buffer must be at least as long as the native routine fills.
         /// </summary>
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 measure_freq(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pinData,
+        private static extern UInt16 measure_freq(ref Amstruc pSettingInfo, [In] float[] pinData,
               [Out] float[] pTempBuff, ref float pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 measure_rms(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pinData,
+        private static extern UInt16 measure_rms(ref Amstruc pSettingInfo, [In] float[] pinData,
               [Out] float[] pTempBuff, ref float pResult);
 
         /// <summary>
@@ -97,42 +97,42 @@ namespace Keysight.BG1000A
         /// EntryPoint lets both be declared in this class under different C# names.
         /// </summary>
         [DllImport("AudioMeasDouble.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_rms")]
-        private static extern UInt16 measure_rms_double(ref AudioMeasLib.AmstrucDouble pSettingInfo, [In] double[] pinData,
+        private static extern UInt16 measure_rms_double(ref AmstrucDouble pSettingInfo, [In] double[] pinData,
               [Out] double[] pTempBuff, ref double pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 measure_vpp(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pinData,
+        private static extern UInt16 measure_vpp(ref Amstruc pSettingInfo, [In] float[] pinData,
               [Out] float[] pTempBuff, ref float pResult);
 
         [DllImport("AudioMeasDouble.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_vpp")]
-        private static extern UInt16 measure_vpp_double(ref AudioMeasLib.AmstrucDouble pSettingInfo, [In] double[] pinData,
+        private static extern UInt16 measure_vpp_double(ref AmstrucDouble pSettingInfo, [In] double[] pinData,
               [Out] double[] pTempBuff, ref double pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 measure_dc(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pinData,
+        private static extern UInt16 measure_dc(ref Amstruc pSettingInfo, [In] float[] pinData,
               ref float pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 data_int2float(ref AudioMeasLib.Amstruc pSettingInfo, [In] Int32[] pinData,
+        private static extern UInt16 data_int2float(ref Amstruc pSettingInfo, [In] Int32[] pinData,
               [Out] float[] poutData, float MaxADCValue, float preadcGain, float MaxADCVoltage,
               float RangeCompensationFactor, float RangeGainFactor);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 apply_window(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pinData,
+        private static extern UInt16 apply_window(ref Amstruc pSettingInfo, [In] float[] pinData,
               ref UInt16 pTypeOfWindow, [In] float[] pWindowCoefficientBuff,
               [Out] float[] pResult, ref float pENBW);
 
         [DllImport("AudioMeasDouble.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "apply_window")]
-        private static extern UInt16 apply_window_double(ref AudioMeasLib.AmstrucDouble pSettingInfo, [In] double[] pinData,
+        private static extern UInt16 apply_window_double(ref AmstrucDouble pSettingInfo, [In] double[] pinData,
               ref UInt16 pTypeOfWindow, [In] double[] pWindowCoefficientBuff,
               [Out] double[] pResult, ref double pENBW);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 compute_fft(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pinData,
+        private static extern UInt16 compute_fft(ref Amstruc pSettingInfo, [In] float[] pinData,
               [Out] float[] prealOutput, [Out] float[] pimgOutput);
 
         [DllImport("AudioMeasDouble.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "compute_fft")]
-        private static extern UInt16 compute_fft_double(ref AudioMeasLib.AmstrucDouble pSettingInfo, [In] double[] pinData,
+        private static extern UInt16 compute_fft_double(ref AmstrucDouble pSettingInfo, [In] double[] pinData,
               [Out] double[] prealOutput, [Out] double[] pimgOutput);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
@@ -222,32 +222,32 @@ namespace Keysight.BG1000A
         private static extern UInt16 TestPostProcess();
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 compute_fft_magnitude(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] prealData,
+        private static extern UInt16 compute_fft_magnitude(ref Amstruc pSettingInfo, [In] float[] prealData,
               [In] float[] pimgData, [Out] float[] pResult, ref float pPeakValue, ref UInt32 pPeakBin);
 
          [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern UInt16 compute_fft_phase(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] prealData,
+        private static extern UInt16 compute_fft_phase(ref Amstruc pSettingInfo, [In] float[] prealData,
               [In] float[] pimgData, [Out] float[] pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_thdn")]
-         private static extern UInt16 measure_THDN(ref AudioMeasLib.Amstruc pSettingInfo, float customFreq,
+         private static extern UInt16 measure_THDN(ref Amstruc pSettingInfo, float customFreq,
               [In] float[] pinData, [Out] float[] pTempBuff1, [Out] float[] pTempBuff2, [Out] float[] pTempBuff3, ref float pTHDNratio, ref float pTHDNlevel, ref float pSINAD);
 
         [DllImport("AudioMeasDouble.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_thdn")]
-         private static extern UInt16 measure_THDN_double(ref AudioMeasLib.AmstrucDouble pSettingInfo, double customFreq,
+         private static extern UInt16 measure_THDN_double(ref AmstrucDouble pSettingInfo, double customFreq,
               [In] double[] pinData, [Out] double[] pTempBuff1, [Out] double[] pTempBuff2, [Out] double[] pTempBuff3, ref double pTHDNratio, ref double pTHDNlevel, ref double pSINAD);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "unit_conversion_vrms")]
         private static extern UInt16 unitConversion_Vrms([In] float[] pinData, ref UInt32 pDataSize, ref UInt16 conversionType, ref float referanceVoltage, ref float calibratorLevel, ref float soundPressureLevel, ref UInt32 inputImpedance, [Out] float[] pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_dfd")]
-        private static extern UInt16 measure_DFD(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pinData, [Out] float[]
+        private static extern UInt16 measure_DFD(ref Amstruc pSettingInfo, [In] float[] pinData, [Out] float[]
             pTempfftBuffer1,
               [Out] float[] pTempfftBuffer2, [Out] float[] pWindowBuffer, ref float pENBW, ref UInt16 pType, ref float pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_imd")]
-        private static extern UInt16 measure_IMD(ref AudioMeasLib.Amstruc pSettingInfo,
-                                                ref AudioMeasLib.Amimdstruc pImdInfo,
+        private static extern UInt16 measure_IMD(ref Amstruc pSettingInfo,
+                                                ref Amimdstruc pImdInfo,
                                                 [In] float[] pinData,
                                                 [Out] float[] pTempfftBuffer1,
                                                 [Out] float[] pTempfftBuffer2,
@@ -256,30 +256,30 @@ namespace Keysight.BG1000A
                                                 ref float pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_snr_freq")]
-        private static extern UInt16 measure_SNR_FREQ(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pinData, [Out] float[]
+        private static extern UInt16 measure_SNR_FREQ(ref Amstruc pSettingInfo, [In] float[] pinData, [Out] float[]
             pTempfftBuffer1,
               [Out] float[] pTempfftBuffer2, [Out] float[] pWindowBuffer, ref float pENBW, ref UInt16 pHarmonicsCount, ref float pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_snr_time")]
-        private static extern UInt16 measure_SNR_Time(ref AudioMeasLib.Amstruc pSettingInfo,
+        private static extern UInt16 measure_SNR_Time(ref Amstruc pSettingInfo,
                                                     [In] float[] pDataOnSignal,
                                                      [In] float[] pDataOffSignal,
                                                      [Out] float[] pTempBuffer,
                                                      ref Single pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_noise")]
-        private static extern UInt16 measure_Noise(ref AudioMeasLib.Amstruc pSettingInfo,
+        private static extern UInt16 measure_Noise(ref Amstruc pSettingInfo,
                                                     [In] float[] pDataOffSignal,
                                                      [Out] float[] pTempBuffer,
                                                      ref Single pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_xtalk")]
-        private static extern UInt16 measure_Xtalk(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pCHrefData, [In] float[] pCHData, [Out] float[]
+        private static extern UInt16 measure_Xtalk(ref Amstruc pSettingInfo, [In] float[] pCHrefData, [In] float[] pCHData, [Out] float[]
             pTempfftBuffer1,
               [Out] float[] pTempfftBuffer2, [Out] float[] pWindowBuffer, ref float pENBW, ref float pResult);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_phase")]
-        private static extern UInt16 measure_Phase(ref AudioMeasLib.Amstruc pSettingInfo, [In] float[] pCHrefData, [In] float[] pCHData, [Out] float[]
+        private static extern UInt16 measure_Phase(ref Amstruc pSettingInfo, [In] float[] pCHrefData, [In] float[] pCHData, [Out] float[]
             pTempfftBuffer1,
               [Out] float[] pTempfftBuffer2, [Out] float[] pWindowBuffer, ref float pENBW, ref float pResult);
 
@@ -288,14 +288,14 @@ namespace Keysight.BG1000A
         /// native side can report a count back.
         /// </summary>
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_thd")]
-        private static extern UInt16 measure_THD(ref AudioMeasLib.Amstruc pSettingInfo, float customFreq, UInt16 harmonicCount, UInt16[] Harmonics,
+        private static extern UInt16 measure_THD(ref Amstruc pSettingInfo, float customFreq, UInt16 harmonicCount, UInt16[] Harmonics,
               [In] float[] pinData, [Out] float[] pTempfftBuffer1, [Out] float[] pTempfftBuffer2, [Out] float[] pWindowBuffer, ref float pENBW, ref float pTHD_ratio_result, ref float pTHD_level_result, ref UInt16 pBarChartCount, [Out] float[] pBarChartBuff);
         /// <summary>
         /// This overload of measure_THD is picked by its AmstrucDouble and double[] parameter
         /// types. It binds to the measure_thd export of AudioMeasDouble.dll.
         /// </summary>
         [DllImport("AudioMeasDouble.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measure_thd")]
-        private static extern UInt16 measure_THD(ref AudioMeasLib.AmstrucDouble pSettingInfo, double customFreq, UInt16 harmonicCount, UInt16[] Harmonics,
+        private static extern UInt16 measure_THD(ref AmstrucDouble pSettingInfo, double customFreq, UInt16 harmonicCount, UInt16[] Harmonics,
               [In] double[] pinData, [Out] double[] pTempfftBuffer1, [Out] double[] pTempfftBuffer2, [Out] double[] pWindowBuffer, ref double pENBW, ref double pTHD_ratio_result, ref double pTHD_level_result, ref UInt16 pBarChartCount, [Out] double[] pBarChartBuff);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measurement_filter_set")]
@@ -311,7 +311,7 @@ namespace Keysight.BG1000A
             ref UInt32 pFilterDelay);
 
         [DllImport("AudioMeas.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "measurement_filter_apply")]
-        private static extern UInt16 measurement_Filter_Apply(ref AudioMeasLib.Amstruc pSettingInfo,
+        private static extern UInt16 measurement_Filter_Apply(ref Amstruc pSettingInfo,
             float[] pinData,
             float[] pTempBuffer,
             UInt16 pLowPassFilter,
@@ -359,7 +359,7 @@ namespace Keysight.BG1000A
             if (status != 0) { return status; }
 
             //create Amstruc
-            AudioMeasLib.Amstruc new_settingInfo = new AudioMeasLib.Amstruc();
+            Amstruc new_settingInfo = new Amstruc();
 
             new_settingInfo.SamplingRate = sampleRate;
             new_settingInfo.SampleSize = sampleSize;
@@ -416,7 +416,7 @@ namespace Keysight.BG1000A
             {
                 var data = inputData as float[];
 
-                AudioMeasLib.Amstruc new_settingInfo = new AudioMeasLib.Amstruc();
+                Amstruc new_settingInfo = new Amstruc();
                 new_settingInfo.SamplingRate = Convert.ToSingle(sampleRate);
                 new_settingInfo.SampleSize = sampleSize;
                 new_settingInfo.range = 1;
@@ -450,7 +450,7 @@ namespace Keysight.BG1000A
             if (inputData is double[])
             {
                 var data = inputData as double[];
-                AudioMeasLib.AmstrucDouble new_settingInfo = new AudioMeasLib.AmstrucDouble();
+                AmstrucDouble new_settingInfo = new AmstrucDouble();
                 new_settingInfo.SamplingRate = Convert.ToDouble(sampleRate);
                 new_settingInfo.SampleSize = sampleSize;
                 new_settingInfo.range = 1;
@@ -502,7 +502,7 @@ namespace Keysight.BG1000A
             {
                 var data = inputData as float[];
 
-                AudioMeasLib.Amstruc new_settingInfo = new AudioMeasLib.Amstruc();
+                Amstruc new_settingInfo = new Amstruc();
                 new_settingInfo.SamplingRate = Convert.ToSingle(sampleRate);
                 new_settingInfo.SampleSize = sampleSize;
                 new_settingInfo.range = 1;
@@ -516,7 +516,7 @@ namespace Keysight.BG1000A
                 for (uint loop = 0; loop < measCount; loop++)
                 {
                     uint offset = loop * sampleSize;
-                    Array.Copy((Array)data, offset, loopRecord, 0, sampleSize);
+                    Array.Copy(data, offset, loopRecord, 0, sampleSize);
                     status = measure_vpp(ref new_settingInfo, loopRecord, tempBuffer, ref Vpp);
                     if (status == 0)
                     {
@@ -537,7 +537,7 @@ namespace Keysight.BG1000A
             {
                 var data = inputData as double[];
 
-                AudioMeasLib.AmstrucDouble new_settingInfo = new AudioMeasLib.AmstrucDouble();
+                AmstrucDouble new_settingInfo = new AmstrucDouble();
                 new_settingInfo.SamplingRate = Convert.ToSingle(sampleRate);
                 new_settingInfo.SampleSize = sampleSize;
                 new_settingInfo.range = 1;
@@ -585,7 +585,7 @@ namespace Keysight.BG1000A
             if (status != 0) { return status; }
 
             //create Amstruc
-            AudioMeasLib.Amstruc new_settingInfo = new AudioMeasLib.Amstruc();
+            Amstruc new_settingInfo = new Amstruc();
 
             new_settingInfo.SamplingRate = 192000F;
             new_settingInfo.SampleSize = sampleSize;
@@ -624,7 +624,7 @@ namespace Keysight.BG1000A
             if (harmonicsCount > MAX_HARMONICS_SUPPORTED) { return (ushort)ErrorCode.HarmonicCountExceedMax; }
 
             //create Amstruc
-            AudioMeasLib.Amstruc new_settingInfo = new AudioMeasLib.Amstruc();
+            Amstruc new_settingInfo = new Amstruc();
             new_settingInfo.SamplingRate = sampleRate;
             new_settingInfo.SampleSize = sampleSize;
             new_settingInfo.range = 1; //Range information purpose only. This parameter will not be used internally.
@@ -801,8 +801,8 @@ namespace Keysight.BG1000A
 
                         switch (thdnLevelUnit)
                         {
-                            case LevelMeasurementUnit.dBV: thdnLevel[loop] = (T)Convert.ChangeType((double)UnitConverter.Todbv(ThdnLevel), typeof(T)); break;
-                            case LevelMeasurementUnit.dBu: thdnLevel[loop] = (T)Convert.ChangeType((double)UnitConverter.TodBu(ThdnLevel), typeof(T)); break;
+                            case LevelMeasurementUnit.dBV: thdnLevel[loop] = (T)Convert.ChangeType(UnitConverter.Todbv(ThdnLevel), typeof(T)); break;
+                            case LevelMeasurementUnit.dBu: thdnLevel[loop] = (T)Convert.ChangeType(UnitConverter.TodBu(ThdnLevel), typeof(T)); break;
                             case LevelMeasurementUnit.V: thdnLevel[loop] = (T)Convert.ChangeType(ThdnLevel, typeof(T)); break;
                             default: thdnLevel[loop] = (T)Convert.ChangeType(ThdnLevel, typeof(T)); break;
                         }
@@ -907,7 +907,7 @@ namespace Keysight.BG1000A
 
             // The array has a fixed size. A failed record leaves 0 in its slot, and later records
             // keep their own positions.
-            measurements = new float[(int)measCount];
+            measurements = new float[measCount];
 
             for (uint loop = 0; loop < measCount; loop++)
             {
@@ -957,8 +957,8 @@ namespace Keysight.BG1000A
                     float[] BarChartBuff;
                     float[] loopRecord = new float[sampleSize];
 
-                    thdRatio = new T[(int)measCount];
-                    thdLevel = new T[(int)measCount];
+                    thdRatio = new T[measCount];
+                    thdLevel = new T[measCount];
 
                     for (uint loop = 0; loop < measCount; loop++)
                     {
@@ -996,8 +996,8 @@ namespace Keysight.BG1000A
                     double[] BarChartBuff;
                     double[] loopRecord = new double[sampleSize];
 
-                    thdRatio = new T[(int)measCount];
-                    thdLevel = new T[(int)measCount];
+                    thdRatio = new T[measCount];
+                    thdLevel = new T[measCount];
 
                     for (uint loop = 0; loop < measCount; loop++)
                     {
@@ -1013,8 +1013,8 @@ namespace Keysight.BG1000A
 
                             switch (thdLevelUnit)
                             {
-                                case LevelMeasurementUnit.dBV: thdLevel[loop] = (T)Convert.ChangeType((double)UnitConverter.Todbv(thd_level), typeof(T)); break;
-                                case LevelMeasurementUnit.dBu: thdLevel[loop] = (T)Convert.ChangeType((double)UnitConverter.TodBu(thd_level), typeof(T)); break;
+                                case LevelMeasurementUnit.dBV: thdLevel[loop] = (T)Convert.ChangeType(UnitConverter.Todbv(thd_level), typeof(T)); break;
+                                case LevelMeasurementUnit.dBu: thdLevel[loop] = (T)Convert.ChangeType(UnitConverter.TodBu(thd_level), typeof(T)); break;
                                 case LevelMeasurementUnit.V: thdLevel[loop] = (T)Convert.ChangeType(thd_level, typeof(T)); break;
                                 default: thdLevel[loop] = (T)Convert.ChangeType(thd_level, typeof(T)); break;
                             }
@@ -1138,14 +1138,14 @@ namespace Keysight.BG1000A
             //to get the dimentions of harmonicValues we use the lenght of 
             //the harmonicComponetes if it is not null
 
-            UInt16 m = 1; //dimentions of harmonicValues. At least 1 value should be available
-            // m is the number of requested orders. It sizes harmonicValues so that early error
+            UInt16 harmonicCount = 1; //dimentions of harmonicValues. At least 1 value should be available
+            // harmonicCount is the number of requested orders. It sizes harmonicValues so that early error
             // returns still give one zero per order, or a single zero when the list is null.
             if (harmonicComponents != null)
-                m = (UInt16)harmonicComponents.Length;
+                harmonicCount = (UInt16)harmonicComponents.Length;
             UInt16 status;
 
-            harmonicValues = new float[m]; //dimentions of harmonicValues
+            harmonicValues = new float[harmonicCount]; //dimentions of harmonicValues
 
             //perform input verification
             status = VerifyInputParameters(sampleRate, sampleSize, 1, inputData);
@@ -1165,7 +1165,7 @@ namespace Keysight.BG1000A
 
                 // harmonicValues is replaced by the bar-chart buffer from measureThd, which holds
                 // one entry per requested order.
-                return measureThd(sampleRate, sampleSize, m, harmonicComponents,
+                return measureThd(sampleRate, sampleSize, harmonicCount, harmonicComponents,
                     inputData, 0, out ENBW, out thd_ratio, out thd_level, out BarChartCount, out harmonicValues);
             }
 
@@ -1188,13 +1188,11 @@ namespace Keysight.BG1000A
             //additional input validation
             if (refChannelData == null)
             {
-                // These are raw numbers rather than ErrorCode members: 214 for a null reference
-                // array, and 206 when it holds fewer than sampleSize * measCount values.
-                return (ushort)214;
+                return (ushort)ErrorCode.RefChannelDataArrayIsNull;
             }
             else if (refChannelData.Length < (sampleSize * measCount))
             {
-                return (ushort)206;
+                return (ushort)ErrorCode.InsufficientReferenceDataLength;
             }
 
             float[] loopRefChRecord = new float[sampleSize];
@@ -1238,11 +1236,11 @@ namespace Keysight.BG1000A
             //additional input validation
             if (refChannelData == null)
             {
-                return (ushort)214;
+                return (ushort)ErrorCode.RefChannelDataArrayIsNull;
             }
             else if (refChannelData.Length < (sampleSize * measCount))
             {
-                return (ushort)206;
+                return (ushort)ErrorCode.InsufficientReferenceDataLength;
             }
 
             float[] loopRefChRecord = new float[sampleSize];
@@ -1443,7 +1441,7 @@ namespace Keysight.BG1000A
                     return (ushort)ErrorCode.DataNotIncludeFilterDelay;
                 }
 
-                AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+                Amstruc settingInfo = new Amstruc();
                 settingInfo.SamplingRate = sampleRateVal;
                 // SampleSize is the trimmed output length, while the arrays passed to the native
                 // call hold the full input including the delay.
@@ -1519,7 +1517,7 @@ namespace Keysight.BG1000A
              T[] inputData, WindowType windowingType, out T[] outputData)
         {
             // Allocated before verification, so error returns still give sampleSize zeros.
-            outputData = new T[(int)sampleSize];
+            outputData = new T[sampleSize];
 
             // This overload takes no rate, and SamplingRate is fixed at 192000 below.
             var status = VerifyInputParameters(sampleSize, inputData);
@@ -1532,7 +1530,7 @@ namespace Keysight.BG1000A
                 // Select copies the input, so the native routine never receives the caller's
                 // array.
                 float[] data = inputData.Select(x => Convert.ToSingle(x)).ToArray();
-                AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+                Amstruc settingInfo = new Amstruc();
                 settingInfo.SamplingRate = 192000;
                 settingInfo.SampleSize = sampleSize;
                 settingInfo.range = 1; //Range information purpose only. This parameter will not be used internally.
@@ -1560,7 +1558,7 @@ namespace Keysight.BG1000A
             if (inputData is double[])
             {
                 double[] data = inputData.Select(x => Convert.ToDouble(x)).ToArray();
-                AudioMeasLib.AmstrucDouble settingInfo = new AudioMeasLib.AmstrucDouble();
+                AmstrucDouble settingInfo = new AmstrucDouble();
                 settingInfo.SamplingRate = 192000;
                 settingInfo.SampleSize = sampleSize;
                 settingInfo.range = 1; //Range information purpose only. This parameter will not be used internally.
@@ -1616,7 +1614,7 @@ namespace Keysight.BG1000A
             if (inputData is float[])
             {
                 float[] data = windowedData.Select(x => Convert.ToSingle(x)).ToArray();
-                AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+                Amstruc settingInfo = new Amstruc();
                 settingInfo.SamplingRate = Convert.ToSingle(sampleRate);
                 settingInfo.SampleSize = sampleSize;
                 settingInfo.range = 1; //Range information purpose only. This parameter will not be used internally.
@@ -1652,7 +1650,7 @@ namespace Keysight.BG1000A
             if (inputData is double[])
             {
                 double[] data = windowedData.Select(x => Convert.ToDouble(x)).ToArray();
-                AudioMeasLib.AmstrucDouble settingInfo = new AudioMeasLib.AmstrucDouble();
+                AmstrucDouble settingInfo = new AmstrucDouble();
 
                 settingInfo.SamplingRate = Convert.ToDouble(sampleRate);
                 settingInfo.SampleSize = sampleSize;
@@ -1675,8 +1673,8 @@ namespace Keysight.BG1000A
                 frequencies = new T[binCountWithoutNyquist];
                 for (Int32 i = 0; i < binCountWithoutNyquist; i++)
                 {
-                     frequencies[i] = (T)Convert.ChangeType(deltaFrequency * (i), typeof(T));
-                     outputRealData[i] = (T)Convert.ChangeType((prealOutput[i]), typeof(T));
+                     frequencies[i] = (T)Convert.ChangeType(deltaFrequency * i, typeof(T));
+                     outputRealData[i] = (T)Convert.ChangeType(prealOutput[i], typeof(T));
                      outputImagData[i] = (T)Convert.ChangeType(pimgOutput[i], typeof(T));
                 }
             }
@@ -2004,7 +2002,7 @@ namespace Keysight.BG1000A
             float[] refChannelData, float[] measChannelData, MeasurementUnit unit, out float measXtalk)
         {
             //create Amstruc
-            AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+            Amstruc settingInfo = new Amstruc();
 
             settingInfo.SamplingRate = sampleRate;
             settingInfo.SampleSize = sampleSize;
@@ -2050,7 +2048,7 @@ namespace Keysight.BG1000A
                 var data = Array.ConvertAll<T, float>(inputData, i => Convert.ToSingle(i));
 
                 //create Amstruc
-                AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+                Amstruc settingInfo = new Amstruc();
 
                 settingInfo.SamplingRate = Convert.ToSingle(sampleRate);
                 settingInfo.SampleSize = sampleSize;
@@ -2083,7 +2081,7 @@ namespace Keysight.BG1000A
                 var data = Array.ConvertAll<T, double>(inputData, i => Convert.ToDouble(i));
 
                 //create Amstruc
-                AudioMeasLib.AmstrucDouble settingInfo = new AudioMeasLib.AmstrucDouble();
+                AmstrucDouble settingInfo = new AmstrucDouble();
 
                 settingInfo.SamplingRate = Convert.ToDouble(sampleRate);
                 settingInfo.SampleSize = sampleSize;
@@ -2131,7 +2129,7 @@ namespace Keysight.BG1000A
                 var data = Array.ConvertAll<T, float>(inputData, i => Convert.ToSingle(i));
 
                 //create Amstruc
-                AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+                Amstruc settingInfo = new Amstruc();
 
                 settingInfo.SamplingRate = Convert.ToSingle(sampleRate);
                 settingInfo.SampleSize = sampleSize;
@@ -2173,7 +2171,7 @@ namespace Keysight.BG1000A
                 var data = Array.ConvertAll<T, double>(inputData, i => Convert.ToDouble(i));
 
                 //create Amstruc
-                AudioMeasLib.AmstrucDouble settingInfo = new AudioMeasLib.AmstrucDouble();
+                AmstrucDouble settingInfo = new AmstrucDouble();
 
                 settingInfo.SamplingRate = Convert.ToDouble(sampleRate);
                 settingInfo.SampleSize = sampleSize;
@@ -2216,7 +2214,7 @@ namespace Keysight.BG1000A
             float[] refChannelData, float[] measChannelData, out float measPhase)
         {
             //create Amstruc
-            AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+            Amstruc settingInfo = new Amstruc();
 
             settingInfo.SamplingRate = sampleRate;
             settingInfo.SampleSize = sampleSize;
@@ -2243,7 +2241,7 @@ namespace Keysight.BG1000A
         private static ushort measureDfd(float sampleRate, UInt32 sampleSize, float[] inputTimeData, UInt16 DFDMeasType, out float DFDResult)
         {
             //create Amstruc
-            AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+            Amstruc settingInfo = new Amstruc();
 
             settingInfo.SamplingRate = sampleRate;
             settingInfo.SampleSize = sampleSize;
@@ -2251,17 +2249,16 @@ namespace Keysight.BG1000A
 
             //measure_DFD
             float ENBW = 0;
-            UInt16 DfdMeasType = DFDMeasType;
             float amplitude = 0;
             //Both float array should be greater then sampleSize
             float[] tempfftBuffer1 = new float[sampleSize];
             float[] tempfftBuffer2 = new float[sampleSize];
             float[] windowBuffer = new float[sampleSize];
 
-            // DfdMeasType is a local copy, so any value the native call writes back does not reach
-            // the caller.
+            // DFDMeasType is passed by value, so any value the native call writes back does not
+            // reach the caller.
             UInt16 status = measure_DFD(ref settingInfo, inputTimeData, tempfftBuffer1, tempfftBuffer2, windowBuffer, ref ENBW,
-                ref DfdMeasType, ref amplitude);
+                ref DFDMeasType, ref amplitude);
 
             DFDResult = amplitude;
 
@@ -2275,16 +2272,15 @@ namespace Keysight.BG1000A
              float[] inputTimeData, out float IMDResult)
         {
             //create Amstruc
-            AudioMeasLib.Amstruc settingInfo = new AudioMeasLib.Amstruc();
+            Amstruc settingInfo = new Amstruc();
 
             settingInfo.SamplingRate = sampleRate;
             settingInfo.SampleSize = sampleSize;
             settingInfo.range = 1; //Range information purpose only. This parameter will not be used internally.
 
-            // The frequencies are already float, so Convert.ToSingle leaves them unchanged.
-            AudioMeasLib.Amimdstruc imdInfo = new AudioMeasLib.Amimdstruc();
-            imdInfo.Higherfrequency = Convert.ToSingle(higherFreq);
-            imdInfo.Lowerfrequency = Convert.ToSingle(lowerFreq);
+            Amimdstruc imdInfo = new Amimdstruc();
+            imdInfo.Higherfrequency = higherFreq;
+            imdInfo.Lowerfrequency = lowerFreq;
 
             float enbw = 0;
             float amplitude = 0;
