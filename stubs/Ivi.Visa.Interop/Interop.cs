@@ -1,5 +1,5 @@
 // Stand-in for the outside VISA COM interop assembly Ivi.Visa.Interop: bare declarations of the
-// types that part 002's IResourceManager3.cs names. Nothing calls them.
+// types that the data-logger proxy's IResourceManager3.cs names. Nothing calls them.
 using System.Runtime.InteropServices;
 
 namespace Ivi.Visa.Interop

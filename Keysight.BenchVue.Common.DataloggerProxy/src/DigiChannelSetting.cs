@@ -37,8 +37,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 			set
 			{
 				// The label is sent wrapped in double quotes; the getter strips them again.
-				string value2 = "\"" + value + "\"";
-				_PropertySetter.SetStringProperty("ChannelName", value2, _nChannelID, false, true);
+				string quotedLabel = "\"" + value + "\"";
+				_PropertySetter.SetStringProperty("ChannelName", quotedLabel, _nChannelID, false, true);
 			}
 		}
 
@@ -169,18 +169,18 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 			{
 				// Both indexed casts run before any check, so the module must hold at least three
 				// channels and both must be digitizer channels.
-				IDigiChannelSettings digiChannelSettings = (IDigiChannelSettings)_module.Channels[0];
-				IDigiChannelSettings digiChannelSettings2 = (IDigiChannelSettings)_module.Channels[2];
+				IDigiChannelSettings firstChannel = (IDigiChannelSettings)_module.Channels[0];
+				IDigiChannelSettings thirdChannel = (IDigiChannelSettings)_module.Channels[2];
 				// Only channels ending in 2 or 4 (by ChannelNo % 100) can pair, with Channels[0]
 				// and Channels[2] respectively, and only when that partner is a DC volt
 				// measurement flagged for power analysis. Otherwise -1 is returned.
-				if (ChannelNo % 100 == 2 && digiChannelSettings.MeasurementType == enumMeasurementType.eDCVolts && (digiChannelSettings.Measurement as IDigiVoltMeasurement).IsPowerAnalysis)
+				if (ChannelNo % 100 == 2 && firstChannel.MeasurementType == enumMeasurementType.eDCVolts && (firstChannel.Measurement as IDigiVoltMeasurement).IsPowerAnalysis)
 				{
-					return ((IChannelSettings)digiChannelSettings).ChannelNo;
+					return firstChannel.ChannelNo;
 				}
-				if (ChannelNo % 100 == 4 && digiChannelSettings2.MeasurementType == enumMeasurementType.eDCVolts && (digiChannelSettings2.Measurement as IDigiVoltMeasurement).IsPowerAnalysis)
+				if (ChannelNo % 100 == 4 && thirdChannel.MeasurementType == enumMeasurementType.eDCVolts && (thirdChannel.Measurement as IDigiVoltMeasurement).IsPowerAnalysis)
 				{
-					return ((IChannelSettings)digiChannelSettings2).ChannelNo;
+					return thirdChannel.ChannelNo;
 				}
 				return -1;
 			}
@@ -196,20 +196,20 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 				{
 					return _scdChannel;
 				}
-				string stringProperty = _PropertySetter.GetStringProperty("Function", "", 0);
+				string functionReply = _PropertySetter.GetStringProperty("Function", "", 0);
 				// The instrument answers "(@)" when no scan channel is set; that case maps to 0
 				// instead of being parsed.
-				if (stringProperty == "(@)")
+				if (functionReply == "(@)")
 				{
 					_scdChannel = 0;
 					return _scdChannel;
 				}
-				string[] array = stringProperty.Split(new char[1] { ',' });
+				string[] fields = functionReply.Split(',');
 				// Takes the last comma-separated entry of the reply and strips the "(", "@" and
 				// ")" characters, so "(@101,103)" yields 103. A non-numeric remainder makes
 				// Convert.ToInt32 throw.
-				string text = array[array.Length - 1].Trim('(', '@', ')');
-				_scdChannel = Convert.ToInt32(text);
+				string lastChannel = fields[fields.Length - 1].Trim('(', '@', ')');
+				_scdChannel = Convert.ToInt32(lastChannel);
 				return _scdChannel;
 			}
 			set
@@ -230,14 +230,14 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 		{
 			get
 			{
-				enumMeasurementType enumProperty = (enumMeasurementType)_PropertySetter.GetEnumProperty("Function", typeof(enumMeasurementType), _nChannelID);
+				enumMeasurementType measurementType = (enumMeasurementType)_PropertySetter.GetEnumProperty("Function", typeof(enumMeasurementType), _nChannelID);
 				// A generic temperature function is refined to the probe-specific type, so callers
 				// see e.g. TempRTD4Wire rather than the plain temperature value.
-				if (DAQUtility.IsTempFunction(enumProperty))
+				if (DAQUtility.IsTempFunction(measurementType))
 				{
-					enumProperty = GetProbeFunction(enumProperty);
+					measurementType = GetProbeFunction(measurementType);
 				}
-				return enumProperty;
+				return measurementType;
 			}
 			set
 			{

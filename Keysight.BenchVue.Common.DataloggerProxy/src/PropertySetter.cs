@@ -623,7 +623,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 uint uintReturn = 0;
                 if (strReturn == "INF")
                 {
-                    uintReturn = (uint)0;
+                    uintReturn = 0;
                 }
                 else if (strReturn != "")
                 {

@@ -50,7 +50,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 }
                 catch (Exception e)
                 {
-                    BenchVueLogger.Instance.Log("DAQ.DLProxy.Monitor.MonitorChannel.Get - ", new object[] { e.Message + "\n" + e.StackTrace + "\nQuery response = " + strResponse + "\n" });
+                    BenchVueLogger.Instance.Log("DAQ.DLProxy.Monitor.MonitorChannel.Get - ", e.Message + "\n" + e.StackTrace + "\nQuery response = " + strResponse + "\n");
                     // A failed read is logged and then retried once; if the retry also fails, the
                     // exception is rethrown.
                     try
@@ -68,7 +68,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     }
                     catch (Exception ex)
                     {
-                        BenchVueLogger.Instance.Log("DAQ.DLProxy.Monitor.MonitorChannel.Get - ", new object[] { ex.Message + "\n" + ex.StackTrace + "\nQuery response = " + strResponse + "\n" });
+                        BenchVueLogger.Instance.Log("DAQ.DLProxy.Monitor.MonitorChannel.Get - ", ex.Message + "\n" + ex.StackTrace + "\nQuery response = " + strResponse + "\n");
                         nReturnValue = -32768;
                         throw ex;
                     }
