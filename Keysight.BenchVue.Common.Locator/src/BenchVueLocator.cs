@@ -436,7 +436,7 @@ namespace Keysight.BenchVue.Common.Locator
           JavaScriptSerializer serializer = new JavaScriptSerializer();
           var jsonObject = (Dictionary<string, object>)serializer.DeserializeObject(configText);
 
-          bool freelLocatorConfigFile = true;
+          bool isLocatorConfigFile = true;
           // A file without Header, or without Header.Type, is accepted. A different Type makes the
           // whole file ignored. A malformed Version throws and skips the file.
           if(jsonObject.ContainsKey("Header"))
@@ -444,7 +444,7 @@ namespace Keysight.BenchVue.Common.Locator
             var header = (Dictionary<string, object>)jsonObject["Header"];
             if(header.ContainsKey("Type"))
             {
-              freelLocatorConfigFile = ((string)header["Type"]).ToLowerInvariant() == "Keysight.BenchVue.Common.Locator.config".ToLowerInvariant();
+              isLocatorConfigFile = ((string)header["Type"]).ToLowerInvariant() == "Keysight.BenchVue.Common.Locator.config".ToLowerInvariant();
             }
             if(header.ContainsKey("Version"))
             {
@@ -454,7 +454,7 @@ namespace Keysight.BenchVue.Common.Locator
 
           // Every setting must be a JSON string, booleans included ("true", not true). Any other
           // JSON type fails the cast, and the catch below abandons the remaining keys.
-          if (freelLocatorConfigFile)
+          if (isLocatorConfigFile)
           {
             // determine objects by name
             if (jsonObject.ContainsKey("BenchVueVersion"))
