@@ -659,14 +659,14 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ.Controls
             {
                 foreach (UIElement child in ManualCanvas.Children)
                 {
-                    if (Convert.ToDouble(Canvas.GetLeft(child)) >= e.NewSize.Width - 50)
+                    if (Canvas.GetLeft(child) >= e.NewSize.Width - 50)
                         Canvas.SetLeft(child, e.NewSize.Width - ((FrameworkElement)child).ActualWidth);
-                    else if (Convert.ToDouble(Canvas.GetLeft(child)) < -35)
+                    else if (Canvas.GetLeft(child) < -35)
                         Canvas.SetLeft(child, -35);
 
-                    if (Convert.ToDouble(Canvas.GetTop(child)) >= e.NewSize.Height - 50)
+                    if (Canvas.GetTop(child) >= e.NewSize.Height - 50)
                         Canvas.SetTop(child, e.NewSize.Height - ((FrameworkElement)child).ActualHeight);
-                    else if (Convert.ToDouble(Canvas.GetTop(child)) <= 0)
+                    else if (Canvas.GetTop(child) <= 0)
                         Canvas.SetTop(child, 0);
                 }
             }
