@@ -28,7 +28,7 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ
     /// </summary>
     public virtual ArgMap ToArgMap() => new ArgMap()
     {
-      ["enumSaAppStatus"] = (object) (int) this._enumAppStatus
+      ["enumSaAppStatus"] = (int) this._enumAppStatus
     };
 
     protected enumDAQAppStatus _enumAppStatus;
