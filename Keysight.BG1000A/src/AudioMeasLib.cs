@@ -2420,7 +2420,7 @@ namespace Keysight.BG1000A
                     // Valid Range is 2 - 20  order
                     return (ushort)ErrorCode.InvalidHarmonicInput;
                 }
-                else if ((ushort)harmonicComponents.Length > ((ushort)MAX_HARMONICS_SUPPORTED - 1))
+                else if ((ushort)harmonicComponents.Length > (MAX_HARMONICS_SUPPORTED - 1))
                 {
                     //Minimum harmoincs to allow noise measurement 
                     return (ushort)ErrorCode.HarmonicComponentsArrayExceedMax;
