@@ -67,7 +67,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
                 // The command template gets the source's description, then the channel list suffix
                 // is appended, e.g. channel 104 gives " (@104)".
-                string command = string.Format((string)property.CommandString, EnumHelper.GetEnumDescription(value));
+                string command = string.Format(property.CommandString, EnumHelper.GetEnumDescription(value));
                 command += " (@" + _owner.ChannelNo + ")";
                 m_IoObject.Command(command, true);
             }

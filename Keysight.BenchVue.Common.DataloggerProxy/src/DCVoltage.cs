@@ -19,11 +19,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return _PropertySetter.GetBooleanProperty("AutoInputImpedance", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetBooleanProperty("AutoInputImpedance", _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetBooleanProperty("AutoInputImpedance", value, ((IChannelSettings)_owner).ChannelNo);
+                _PropertySetter.SetBooleanProperty("AutoInputImpedance", value, _owner.ChannelNo);
             }
         }
 
@@ -35,11 +35,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return _PropertySetter.GetBooleanProperty("SetAsReference", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetBooleanProperty("SetAsReference", _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetBooleanProperty("SetAsReference", value, ((IChannelSettings)_owner).ChannelNo);
+                _PropertySetter.SetBooleanProperty("SetAsReference", value, _owner.ChannelNo);
             }
         }
 

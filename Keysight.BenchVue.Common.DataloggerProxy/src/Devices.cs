@@ -43,8 +43,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // Period uses the same "Aperture" key, but because the block is different, the two
             // settings stay separate.
-            get { return _PropertySetter.GetDoubleProperty("Aperture", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetDoubleProperty("Aperture", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetDoubleProperty("Aperture", _owner.ChannelNo); }
+            set { _PropertySetter.SetDoubleProperty("Aperture", value, _owner.ChannelNo); }
         }
     }
 
@@ -70,8 +70,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public double ApertureTime
         {
-            get { return _PropertySetter.GetDoubleProperty("Aperture", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetDoubleProperty("Aperture", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetDoubleProperty("Aperture", _owner.ChannelNo); }
+            set { _PropertySetter.SetDoubleProperty("Aperture", value, _owner.ChannelNo); }
         }
 
         #endregion
@@ -94,8 +94,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // Offset compensation is a per-channel boolean, so each channel of a block can be set
             // on its own.
-            get { return _PropertySetter.GetBooleanProperty("OffsetCompensation", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetBooleanProperty("OffsetCompensation", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetBooleanProperty("OffsetCompensation", _owner.ChannelNo); }
+            set { _PropertySetter.SetBooleanProperty("OffsetCompensation", value, _owner.ChannelNo); }
         }
 
         #endregion
@@ -149,8 +149,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public double GageFactor
         {
-            get { return _PropertySetter.GetDoubleProperty("GageFactor", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetDoubleProperty("GageFactor", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetDoubleProperty("GageFactor", _owner.ChannelNo); }
+            set { _PropertySetter.SetDoubleProperty("GageFactor", value, _owner.ChannelNo); }
         }
 
         #endregion
@@ -170,8 +170,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public double GageOhm
         {
-            get { return _PropertySetter.GetDoubleProperty("GageOhm", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetDoubleProperty("GageOhm", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetDoubleProperty("GageOhm", _owner.ChannelNo); }
+            set { _PropertySetter.SetDoubleProperty("GageOhm", value, _owner.ChannelNo); }
         }
     }
 
@@ -227,16 +227,16 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // The excitation type is converted back into enumStrainExcitationType, so the stored
             // entries must match that enum.
-            get { return (enumStrainExcitationType)_PropertySetter.GetEnumProperty("ExcitationType", typeof(enumStrainExcitationType), ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetEnumProperty("ExcitationType", value, ((IChannelSettings)_owner).ChannelNo, false, true); }
+            get { return (enumStrainExcitationType)_PropertySetter.GetEnumProperty("ExcitationType", typeof(enumStrainExcitationType), _owner.ChannelNo); }
+            set { _PropertySetter.SetEnumProperty("ExcitationType", value, _owner.ChannelNo, false, true); }
         }
 
         public double ExcitationVoltage
         {
             // The stored key is "ExcitationVolt", not the property name, and renaming either side
             // breaks the link to stored settings.
-            get { return _PropertySetter.GetDoubleProperty("ExcitationVolt", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetDoubleProperty("ExcitationVolt", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetDoubleProperty("ExcitationVolt", _owner.ChannelNo); }
+            set { _PropertySetter.SetDoubleProperty("ExcitationVolt", value, _owner.ChannelNo); }
         }
         #endregion
     }

@@ -14,15 +14,15 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         }
         public double ExcitationVoltage
         {
-            // Casts _owner to IChannelSettings on every access, so a subclass must assign _owner
-            // before either property is touched.
-            get => this._PropertySetter.GetDoubleProperty("ExcitationVolt", ((IChannelSettings)this._owner).ChannelNo);
-            set => this._PropertySetter.SetDoubleProperty("ExcitationVolt", value, ((IChannelSettings)this._owner).ChannelNo);
+            // Reads _owner on every access, so a subclass must assign _owner before either
+            // property is touched.
+            get => this._PropertySetter.GetDoubleProperty("ExcitationVolt", this._owner.ChannelNo);
+            set => this._PropertySetter.SetDoubleProperty("ExcitationVolt", value, this._owner.ChannelNo);
         }
         public double GageFactor
         {
-            get => this._PropertySetter.GetDoubleProperty("GageFactor", ((IChannelSettings)this._owner).ChannelNo);
-            set => this._PropertySetter.SetDoubleProperty("GageFactor", value, ((IChannelSettings)this._owner).ChannelNo);
+            get => this._PropertySetter.GetDoubleProperty("GageFactor", this._owner.ChannelNo);
+            set => this._PropertySetter.SetDoubleProperty("GageFactor", value, this._owner.ChannelNo);
         }
     }
     /// <summary>
@@ -39,8 +39,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // The instrument setting name is spelled "PoissonRatio", unlike the property name;
             // keep the string as it is.
-            get => this._PropertySetter.GetDoubleProperty("PoissonRatio", ((IChannelSettings)this._owner).ChannelNo);
-            set => this._PropertySetter.SetDoubleProperty("PoissonRatio", value, ((IChannelSettings)this._owner).ChannelNo);
+            get => this._PropertySetter.GetDoubleProperty("PoissonRatio", this._owner.ChannelNo);
+            set => this._PropertySetter.SetDoubleProperty("PoissonRatio", value, this._owner.ChannelNo);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             : base(IoObject, parentBlock, "FPOISSTR")
         {
             // The owner must be set before any property is read, because every getter and setter
-            // casts it to IChannelSettings to get the channel number.
+            // takes the channel number from it.
             _owner = oChannel;
         }
 
@@ -55,14 +55,14 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // The gage factor is stored per channel, so the same block can hold different values
             // for different channels.
-            get { return _PropertySetter.GetDoubleProperty("GageFactor", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetDoubleProperty("GageFactor", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetDoubleProperty("GageFactor", _owner.ChannelNo); }
+            set { _PropertySetter.SetDoubleProperty("GageFactor", value, _owner.ChannelNo); }
         }
 
         public double GageOhm
         {
-            get { return _PropertySetter.GetDoubleProperty("GageOhm", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetDoubleProperty("GageOhm", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetDoubleProperty("GageOhm", _owner.ChannelNo); }
+            set { _PropertySetter.SetDoubleProperty("GageOhm", value, _owner.ChannelNo); }
         }
 
         #endregion
@@ -132,10 +132,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // The unit is read as a string, with an empty string passed as the fallback for the
             // property lookup.
-            get { return _PropertySetter.GetStringProperty("Units", "", ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetStringProperty("Units", "", _owner.ChannelNo); }
             // Unlike the double setters, the unit is written with two extra flags, the same ones
             // every enum setter in these files passes.
-            set { _PropertySetter.SetStringProperty("Units", value, ((IChannelSettings)_owner).ChannelNo, false, true); }
+            set { _PropertySetter.SetStringProperty("Units", value, _owner.ChannelNo, false, true); }
         }
     }
 
@@ -161,8 +161,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // The stored key is spelled "ROValue", with the letter O, while the property is
             // R0Value; both must stay as they are or the stored value will not match.
-            get { return _PropertySetter.GetDoubleProperty("ROValue", ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetDoubleProperty("ROValue", value, ((IChannelSettings)_owner).ChannelNo); }
+            get { return _PropertySetter.GetDoubleProperty("ROValue", _owner.ChannelNo); }
+            set { _PropertySetter.SetDoubleProperty("ROValue", value, _owner.ChannelNo); }
         }
     }
 
@@ -208,8 +208,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // The stored value is converted back into enumTempThermSubType, so the stored entries
             // must match names or values of that enum.
-            get { return (enumTempThermSubType)_PropertySetter.GetEnumProperty("TempThermSubType", typeof (enumTempThermSubType), ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetEnumProperty("TempThermSubType", value, ((IChannelSettings)_owner).ChannelNo, false, true); }
+            get { return (enumTempThermSubType)_PropertySetter.GetEnumProperty("TempThermSubType", typeof (enumTempThermSubType), _owner.ChannelNo); }
+            set { _PropertySetter.SetEnumProperty("TempThermSubType", value, _owner.ChannelNo, false, true); }
         }
 
         #endregion
@@ -254,8 +254,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             // The stored key is spelled "TemperatureSubType", but the property and enum type use
             // "Temparature"; the key must keep its own spelling.
-            get { return (enumTemparatureSubType)_PropertySetter.GetEnumProperty("TemperatureSubType", typeof(enumTemparatureSubType), ((IChannelSettings)_owner).ChannelNo); }
-            set { _PropertySetter.SetEnumProperty("TemperatureSubType", value, ((IChannelSettings)_owner).ChannelNo, false, true); }
+            get { return (enumTemparatureSubType)_PropertySetter.GetEnumProperty("TemperatureSubType", typeof(enumTemparatureSubType), _owner.ChannelNo); }
+            set { _PropertySetter.SetEnumProperty("TemperatureSubType", value, _owner.ChannelNo, false, true); }
         }
     }
 }

@@ -24,8 +24,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         /// </summary>
         public bool IsPowerAnalysis
         {
-            get { return this._PropertySetter.GetBooleanProperty("Power", ((IChannelSettings)this._owner).ChannelNo); }
-            set { this._PropertySetter.SetBooleanProperty("Power", value, ((IChannelSettings)this._owner).ChannelNo); }
+            get { return this._PropertySetter.GetBooleanProperty("Power", this._owner.ChannelNo); }
+            set { this._PropertySetter.SetBooleanProperty("Power", value, this._owner.ChannelNo); }
         }
     }
 

@@ -86,7 +86,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 // every call to this getter sets the flag.
                 m_IoObject.IsAppChangeTheConfig = true;
                 // An empty string is passed as the default returned by GetStringProperty.
-                return this._PropertySetter.GetStringProperty("DigiOutputData", "", ((IChannelSettings)this._owner).ChannelNo);
+                return this._PropertySetter.GetStringProperty("DigiOutputData", "", this._owner.ChannelNo);
             }
         }
 
@@ -110,8 +110,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public double DACVoltage
         {
-            get { return this._PropertySetter.GetDoubleProperty("DACVoltage", ((IChannelSettings)this._owner).ChannelNo); }
-            set { this._PropertySetter.SetDoubleProperty("DACVoltage", value, ((IChannelSettings)this._owner).ChannelNo); }
+            get { return this._PropertySetter.GetDoubleProperty("DACVoltage", this._owner.ChannelNo); }
+            set { this._PropertySetter.SetDoubleProperty("DACVoltage", value, this._owner.ChannelNo); }
         }
 
         /// <summary>
@@ -120,8 +120,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         /// </summary>
         public uint DigitalOutputData
         {
-            get { return this._PropertySetter.GetUIntProperty("DigiOutputData", ((IChannelSettings)this._owner).ChannelNo); }
-            set { this._PropertySetter.SetUIntProperty("DigiOutputData", value, ((IChannelSettings)this._owner).ChannelNo); }
+            get { return this._PropertySetter.GetUIntProperty("DigiOutputData", this._owner.ChannelNo); }
+            set { this._PropertySetter.SetUIntProperty("DigiOutputData", value, this._owner.ChannelNo); }
         }
     }
     /// <summary>
@@ -135,10 +135,10 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         }
         public string FunctionLock
         {
-            get { return (this._PropertySetter.GetStringProperty("FunctionLock", "", ((IChannelSettings)this._owner).ChannelNo)); }
+            get { return (this._PropertySetter.GetStringProperty("FunctionLock", "", this._owner.ChannelNo)); }
             // The two trailing flags are passed here and in EdgeToCount, but not in the plain
             // numeric setters.
-            set { this._PropertySetter.SetStringProperty("FunctionLock", value, ((IChannelSettings)this._owner).ChannelNo, false, true); }
+            set { this._PropertySetter.SetStringProperty("FunctionLock", value, this._owner.ChannelNo, false, true); }
         }
     }
 
@@ -161,8 +161,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         /// </summary>
         public double DACVoltage
         {
-            get { return this._PropertySetter.GetDoubleProperty("DACVoltage", ((IChannelSettings)this._owner).ChannelNo); }
-            set { this._PropertySetter.SetDoubleProperty("DACVoltage", value, ((IChannelSettings)this._owner).ChannelNo); }
+            get { return this._PropertySetter.GetDoubleProperty("DACVoltage", this._owner.ChannelNo); }
+            set { this._PropertySetter.SetDoubleProperty("DACVoltage", value, this._owner.ChannelNo); }
         }
     }
 
@@ -181,8 +181,8 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
 
         public double DACCurrent
         {
-            get { return this._PropertySetter.GetDoubleProperty("DACCurrent", ((IChannelSettings)this._owner).ChannelNo); }
-            set { this._PropertySetter.SetDoubleProperty("DACCurrent", value, ((IChannelSettings)this._owner).ChannelNo); }
+            get { return this._PropertySetter.GetDoubleProperty("DACCurrent", this._owner.ChannelNo); }
+            set { this._PropertySetter.SetDoubleProperty("DACCurrent", value, this._owner.ChannelNo); }
         }
     }
 
@@ -228,11 +228,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             {
                 // The stored value is converted to enumTotalieSlopeType, so the setting's values
                 // must match that enum's members.
-                return (enumTotalieSlopeType)this._PropertySetter.GetEnumProperty("TotalizeSlope", typeof(enumTotalieSlopeType), ((IChannelSettings)this._owner).ChannelNo);
+                return (enumTotalieSlopeType)this._PropertySetter.GetEnumProperty("TotalizeSlope", typeof(enumTotalieSlopeType), this._owner.ChannelNo);
             }
             set
             {
-                this._PropertySetter.SetEnumProperty("TotalizeSlope", value, ((IChannelSettings)this._owner).ChannelNo, false, true);
+                this._PropertySetter.SetEnumProperty("TotalizeSlope", value, this._owner.ChannelNo, false, true);
             }
         }
     }

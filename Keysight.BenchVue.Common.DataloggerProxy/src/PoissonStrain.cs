@@ -22,11 +22,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return _PropertySetter.GetDoubleProperty("PoissonRatio", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetDoubleProperty("PoissonRatio", _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetDoubleProperty("PoissonRatio", value, ((IChannelSettings)_owner).ChannelNo);
+                _PropertySetter.SetDoubleProperty("PoissonRatio", value, _owner.ChannelNo);
             }
         }
     }

@@ -57,7 +57,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                     {
                         // Builds the enable mask from two bit positions, e.g. bits 8 and 13 give
                         // 256 + 8192 = 8448; SettingChangeBit of -1 would add 0 after the cast.
-                        nEnableEvent += (Int32)Math.Pow(2, (float)oWrapper.ConfigChangeBit) + (Int32)Math.Pow(2, (float)oWrapper.SettingChangeBit);
+                        nEnableEvent += (Int32)Math.Pow(2, oWrapper.ConfigChangeBit) + (Int32)Math.Pow(2, oWrapper.SettingChangeBit);
                     }
                    
                     if (nEnableEvent != 0)

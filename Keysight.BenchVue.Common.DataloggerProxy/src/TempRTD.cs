@@ -18,11 +18,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return _PropertySetter.GetStringProperty("Units", "", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetStringProperty("Units", "", _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetStringProperty("Units", value, ((IChannelSettings)_owner).ChannelNo, false, true);
+                _PropertySetter.SetStringProperty("Units", value, _owner.ChannelNo, false, true);
             }
         }
 
@@ -30,11 +30,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return (enumRTDType)_PropertySetter.GetEnumProperty("RTDType", typeof(enumRTDType), ((IChannelSettings)_owner).ChannelNo);
+                return (enumRTDType)_PropertySetter.GetEnumProperty("RTDType", typeof(enumRTDType), _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetEnumProperty("RTDType", value, ((IChannelSettings)_owner).ChannelNo, false, true);
+                _PropertySetter.SetEnumProperty("RTDType", value, _owner.ChannelNo, false, true);
             }
         }
 
@@ -46,11 +46,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return _PropertySetter.GetDoubleProperty("ROValue", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetDoubleProperty("ROValue", _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetDoubleProperty("ROValue", value, ((IChannelSettings)_owner).ChannelNo);
+                _PropertySetter.SetDoubleProperty("ROValue", value, _owner.ChannelNo);
             }
         }
 
@@ -63,7 +63,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             get
             {
                 return (m_IoObject.IsBlancaModel || m_IoObject.Is34980Model) && 
-                    _PropertySetter.GetBooleanProperty("SetAsReference", ((IChannelSettings)_owner).ChannelNo);
+                    _PropertySetter.GetBooleanProperty("SetAsReference", _owner.ChannelNo);
             }
             set
             {
@@ -71,7 +71,7 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
                 // false.
                 if (m_IoObject.IsBlancaModel || m_IoObject.Is34980Model)
                 {
-                    _PropertySetter.SetBooleanProperty("SetAsReference", value, ((IChannelSettings)_owner).ChannelNo);
+                    _PropertySetter.SetBooleanProperty("SetAsReference", value, _owner.ChannelNo);
                 }
             }
         }

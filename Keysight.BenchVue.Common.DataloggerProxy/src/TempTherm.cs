@@ -18,11 +18,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return _PropertySetter.GetStringProperty("Units", "", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetStringProperty("Units", "", _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetStringProperty("Units", value, ((IChannelSettings)_owner).ChannelNo, false, true);
+                _PropertySetter.SetStringProperty("Units", value, _owner.ChannelNo, false, true);
             }
         }
 
@@ -34,11 +34,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return (enumTempThermSubType)_PropertySetter.GetEnumProperty("TempThermSubType", typeof(enumTempThermSubType), ((IChannelSettings)_owner).ChannelNo);
+                return (enumTempThermSubType)_PropertySetter.GetEnumProperty("TempThermSubType", typeof(enumTempThermSubType), _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetEnumProperty("TempThermSubType", value, ((IChannelSettings)_owner).ChannelNo, false, true);
+                _PropertySetter.SetEnumProperty("TempThermSubType", value, _owner.ChannelNo, false, true);
             }
         }
 
@@ -51,14 +51,14 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             get
             {
                 return (m_IoObject.IsBlancaModel || m_IoObject.Is34980Model) &&
-                    _PropertySetter.GetBooleanProperty("SetAsReference", ((IChannelSettings)_owner).ChannelNo);
+                    _PropertySetter.GetBooleanProperty("SetAsReference", _owner.ChannelNo);
             }
             set
             {
                 // On other models the write is ignored rather than rejected.
                 if (m_IoObject.IsBlancaModel || m_IoObject.Is34980Model)
                 {
-                    _PropertySetter.SetBooleanProperty("SetAsReference", value, ((IChannelSettings)_owner).ChannelNo);
+                    _PropertySetter.SetBooleanProperty("SetAsReference", value, _owner.ChannelNo);
                 }
             }
         }

@@ -20,13 +20,13 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
             get
             {
                 // The empty string is the default passed to the store for an unset Units value.
-                return _PropertySetter.GetStringProperty("Units", "", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetStringProperty("Units", "", _owner.ChannelNo);
             }
             set
             {
                 // Units, reference junction type and sub-type pass the extra flags false and true
                 // on write; plain boolean and double properties here do not.
-                _PropertySetter.SetStringProperty("Units", value, ((IChannelSettings)_owner).ChannelNo, false, true);
+                _PropertySetter.SetStringProperty("Units", value, _owner.ChannelNo, false, true);
             }
         }
 
@@ -34,11 +34,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return _PropertySetter.GetBooleanProperty("ThermoCoupleCheck", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetBooleanProperty("ThermoCoupleCheck", _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetBooleanProperty("ThermoCoupleCheck", value, ((IChannelSettings)_owner).ChannelNo);
+                _PropertySetter.SetBooleanProperty("ThermoCoupleCheck", value, _owner.ChannelNo);
             }
         }
 
@@ -50,11 +50,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return (enumRJTType)_PropertySetter.GetEnumProperty("RJunctionType", typeof(enumRJTType), ((IChannelSettings)_owner).ChannelNo);
+                return (enumRJTType)_PropertySetter.GetEnumProperty("RJunctionType", typeof(enumRJTType), _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetEnumProperty("RJunctionType", value, ((IChannelSettings)_owner).ChannelNo, false, true);
+                _PropertySetter.SetEnumProperty("RJunctionType", value, _owner.ChannelNo, false, true);
             }
         }
 
@@ -65,11 +65,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return _PropertySetter.GetDoubleProperty("RJunctionValue", ((IChannelSettings)_owner).ChannelNo);
+                return _PropertySetter.GetDoubleProperty("RJunctionValue", _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetDoubleProperty("RJunctionValue", value, ((IChannelSettings)_owner).ChannelNo);
+                _PropertySetter.SetDoubleProperty("RJunctionValue", value, _owner.ChannelNo);
             }
         }
 
@@ -81,11 +81,11 @@ namespace Keysight.BenchVue.Common.DataloggerProxy
         {
             get
             {
-                return (enumTemparatureSubType)_PropertySetter.GetEnumProperty("TemperatureSubType", typeof(enumTemparatureSubType), ((IChannelSettings)_owner).ChannelNo);
+                return (enumTemparatureSubType)_PropertySetter.GetEnumProperty("TemperatureSubType", typeof(enumTemparatureSubType), _owner.ChannelNo);
             }
             set
             {
-                _PropertySetter.SetEnumProperty("TemperatureSubType", value, ((IChannelSettings)_owner).ChannelNo, false, true);
+                _PropertySetter.SetEnumProperty("TemperatureSubType", value, _owner.ChannelNo, false, true);
             }
         }
 
