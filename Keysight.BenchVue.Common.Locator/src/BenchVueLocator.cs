@@ -1510,7 +1510,7 @@ namespace Keysight.BenchVue.Common.Locator
               }
             }
 
-            if (folders != null && ((string)folders.Last()).ToLowerInvariant() == folder)
+            if (folders != null && folders.Last().ToLowerInvariant() == folder)
             {
               lastFolder = true;
             }
