@@ -22,7 +22,7 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ.Controls
             // notifications raised on click to this control.
             GenerateErrorTag();
 
-            CommonUIErrorManager.Instance.AddErrorAnchor(_errorAnchorTag, this as UIElement);
+            CommonUIErrorManager.Instance.AddErrorAnchor(_errorAnchorTag, this);
 
             this.Loaded += HorizontalMarkersTool_Loaded;
             this.Unloaded += HorizontalMarkersTool_Unloaded;
@@ -31,7 +31,7 @@ namespace Keysight.BenchVue.Common.TypeSystem.DAQ.Controls
         private void HorizontalMarkersTool_Loaded(object sender, RoutedEventArgs e)
         {
             // A control loaded again after an unload gets back the anchor the unload dropped.
-            CommonUIErrorManager.Instance.AddErrorAnchor(_errorAnchorTag, this as UIElement);
+            CommonUIErrorManager.Instance.AddErrorAnchor(_errorAnchorTag, this);
         }
 
         private void HorizontalMarkersTool_Unloaded(object sender, RoutedEventArgs e)
